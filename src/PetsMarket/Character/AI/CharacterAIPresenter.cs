@@ -1,0 +1,226 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using PetsMarket.Character.PluggableAI;
+using PetsMarket.Inventory;
+using PetsMarket.Model;
+using PetsMarket.Model.Character;
+using PetsMarket.Resources;
+using PetsMarket.Utility;
+using UnityEngine;
+using UnityEngine.AI;
+using State = PetsMarket.Character.PluggableAI.State;
+
+
+namespace PetsMarket.Character.AI
+{
+	[RequireComponent(typeof(CharacterAIStateController))]
+    public class CharacterAIPresenter : CharacterPresenter, IShopper
+    {
+        [SerializeField] 
+        private CustomerTasks shoppingTasks;
+        
+        private CharacterAIStateController _stateController;
+        private NavMeshAgent _agent;
+        private CustomerShoppingTask _activeTask;
+        public bool inQueue, paying, firstInQueue;
+        private bool canTake;
+        private bool canMove;
+        private bool _inQueue;
+        private bool took = false;
+        public int ResourcesNeeded { get; }
+        /// <summary>
+        /// The resource type comes from the first task in the serialized list, so that list must be
+        /// non-empty or this throws.
+        /// </summary>
+        public override ResourceType ResourceType => shoppingTasks.tasks[0].resourceType;
+        
+        /// <summary>
+        /// _stateController - It is a State Machine, that triggers on/off AI logic. (Patrol, Look-Around, etc..)
+        /// _agent - NavMesh Agent.
+        /// </summary>
+        void Awake()
+        {
+            _stateController = GetComponent<CharacterAIStateController>();
+            _agent           = GetComponent<NavMeshAgent>();
+        }
+
+        /// <summary>
+        /// The resType argument is unused; the type matched by Compatible comes from configData.
+        /// </summary>
+        public void Init(CharacterConfigData data, CustomerShoppingTask[] tasks, ResourceType resType)
+        {
+            configData = data;
+            // Init must run before AddRange, because it rebuilds the queue from the serialized
+            // list and would discard anything added earlier.
+            shoppingTasks.Init();
+            shoppingTasks.AddRange(tasks);
+            
+            SetConfigData(configData);
+        }
+
+		private new void Start()
+		{
+			gameObject.layer = LayerMask.NameToLayer("Default");
+			// Tasks start 0.1 seconds after Start, so Init and the agent's placement on the
+			// NavMesh come first.
+			StartCoroutine(StartTimer(0.1f, TryPerformNextTask));
+		}
+		
+        void OnEnable()
+        {
+        }
+        
+        void OnDisable()
+        {
+        }
+
+        private void TryPerformNextTask()
+        {
+            _agent.isStopped = false;
+            
+            // With no tasks left, the state machine goes to Finish; otherwise Start picks up the
+            // next task.
+            if (shoppingTasks.RemainingTasks == 0)
+                OnShoppingTasksCompleted();
+            else 
+                _stateController.TransitionToState(State.Start);
+        }
+		
+        private void PerformNextTask()
+        {
+            _activeTask = shoppingTasks.GetNextTask();
+            if(_activeTask == null) return;
+			if(_activeTask.customTask != null)
+				_activeTask.customTask(this);
+            
+            // Zero means "keep the current amount", so a queue or leave task does not reset a pet
+            // task's pending count.
+            if(_activeTask.resourcesAmountToTake != 0)
+                resourcesAmountToTake = _activeTask.resourcesAmountToTake;
+            
+            MoveTo(_activeTask.destination);
+            _agent.isStopped = false;
+        }
+        
+        private void OnAdded()
+        { 
+            if (_activeTask != null) MoveTo(_activeTask.destination);
+        }
+
+        private void OnDestinationChanged()
+        {
+            if(_activeTask != null) MoveTo(_activeTask.destination);
+        }
+
+        public override void Take(Resource resource)
+        {
+            base.Take(resource);
+        }
+
+        public void OnShoppingTasksCompleted()
+        {
+            _stateController.TransitionToState(State.Finish);
+        }
+
+        public void MoveTo(Transform destination)
+        {
+            if (_agent == null)
+                return;
+            
+            if (destination.position == _agent.transform.position) return;
+            
+            _agent.SetDestination(destination.position);
+            // Un-stopping is delayed 0.1 seconds so the new path has time to compute; otherwise
+            // Update could see no path and finish the task at once.
+            StartCoroutine(StartTimer(0.1f, () => _agent.isStopped = false));
+        }
+
+        private void Update()
+        {
+            // The isStopped check makes each arrival fire once: after this block stops the agent,
+            // it stays stopped until the next MoveTo.
+            if(DestinationReached() && _agent.isStopped == false)
+            {
+                _agent.destination  = _agent.transform.position;
+                _agent.isStopped    = true;
+                _activeTask.taskEvent?.Invoke();
+                
+                FinishTask();
+            }
+        }
+
+        private bool DestinationReached()
+        {
+            // Arrival counts only while the thought bubble is hidden, so a displayed bubble
+            // postpones finishing the task.
+            return thoughtBubble.Displayed == false &&
+                   !_agent.pathPending && _agent.remainingDistance <= _agent.stoppingDistance &&
+                   (!_agent.hasPath || _agent.velocity.sqrMagnitude == 0f);
+        }
+		
+        public override bool NeedMoreResources() => _activeTask.resourcesAmountToTake > 0;
+
+        public void SetQueueDestination(Point destination)
+        {
+            shoppingTasks.SetDestination(destination);
+        }
+        
+        private void OnInventoryUpdated()
+        {
+            if(DestinationReached() && _agent.isStopped == false)
+            {
+                FinishTask();
+            }
+        }
+		
+		public override bool Compatible(ResourceType inputType) => configData.resourceType == inputType;
+
+		public override void OnPaymentStarted()
+		{
+			paying = true;
+		}
+
+		public override void OnPaymentCompleted()
+		{
+			paying = false;
+			if (shoppingTasks.RemainingTasks == 0) LeaveMarket();
+		}
+
+		public override void OnResourceStorageEmpty()
+		{
+			// Index 0 of the default last tasks is the cash-register queue and index 1 is the
+			// exit, so a customer who still needs pets goes to the queue and one who needs none
+			// leaves.
+			Transform destination = resourcesAmountToTake == 0
+				? CustomerTaskManager.Instance.GetDefaultLastTasks(this)[1].destination
+				: CustomerTaskManager.Instance.GetDefaultLastTasks(this)[0].destination;
+			
+			MoveTo(destination);
+		}
+
+		public override void Upset()
+		{
+			_stateController.TransitionToState(State.Upset);
+		}
+
+		private void LeaveMarket()
+		{
+			inQueue = false;
+			_stateController.TransitionToState(State.End);
+		}
+		
+		private IEnumerator StartTimer(float duration, Action action)
+		{
+			yield return new WaitForSeconds(duration);
+			action();
+		}
+		
+		public override bool CanTake(ResourceType type)
+		{
+			// Only the first customer in the queue can take; everyone else behind them is refused.
+			if (inQueue && firstInQueue == false) return false;
+			return _activeTask.resourceType == type && resourcesAmountToTake > 0;
+		}
+    }
+}

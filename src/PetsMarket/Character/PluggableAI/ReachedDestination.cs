@@ -1,0 +1,15 @@
+using PetsMarket.PluggableAI;
+using UnityEngine;
+
+namespace PetsMarket.Character.PluggableAI
+{
+    [CreateAssetMenu(menuName = "PluggableAI/Decisions/ReachedDestination")]
+    public class ReachedDestination : Decision<CharacterAIStateController>
+    {
+        public override bool Decide(CharacterAIStateController controller)
+        {
+            // Arrival is within 0.3 units of remaining path distance.
+            return controller.NavMeshAgent.remainingDistance <= 0.3f;
+        }
+    }
+}

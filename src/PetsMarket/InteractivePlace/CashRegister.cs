@@ -1,0 +1,243 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using PetsMarket.Building;
+using PetsMarket.Core;
+using PetsMarket.Resources;
+using PetsMarket.Character.AI;
+using PetsMarket.Character.AI.States;
+
+namespace PetsMarket.InteractivePlace
+{
+    /// <summary>
+    /// Serves one customer at a time: a sale routine waits for the service coroutine to set ready,
+    /// then hands the cashier the packed goods, advances the line and restarts itself while
+    /// customers remain.
+    /// </summary>
+    public class CashRegister : MonoBehaviour, ITickable
+    {
+        public CustomerQueue cashRegisterQueue;
+        public Point facePont;
+        [SerializeField] private InteractiveArea _customerInteractiveArea;
+        [SerializeField] private InteractiveArea _cashierInteractiveArea;
+        [SerializeField] private Transform inventoryContainer;
+        [SerializeField] private Point packingPlace;
+        [SerializeField] private Point moneyGivingPlace;
+        [SerializeField] private Resource moneyPackSample;
+        [SerializeField] private ResourceStorage moneyStorage;
+        [SerializeField] private CashRegisterResourcePackaging resourcePackaging;
+        private Core.Timers _timers;
+        private Model.Resource.CommonConfigData _data;
+        private bool _customerPresent;
+        private bool _cashierPresent;
+        private Coroutine _makeSaleRoutineRoutine;
+        private IResourceInteractable prevResInteractable;
+        private Coroutine cor;
+        private bool ready;
+
+        /// <summary>
+        /// Must run before any cooldown is started, since both cooldown helpers use _timers and
+        /// _data.
+        /// </summary>
+        public void Init(Core.Timers timers, Model.Resource.CommonConfigData data)
+        {
+            _timers = timers;
+            _data = data;
+        }
+
+        private void OnEnable()
+        {
+            // Subscribed in OnEnable and removed in OnDisable so a disabled register leaves no
+            // handlers on its areas.
+            _customerInteractiveArea.TriggerEnter += OnCustomerInteractiveAreaTriggerEnter;
+            _cashierInteractiveArea.TriggerEnter += OnCashierInteractiveAreaTriggerEnter;
+        }
+
+        private void OnDisable()
+        {
+            _customerInteractiveArea.TriggerEnter -= OnCustomerInteractiveAreaTriggerEnter;
+            _cashierInteractiveArea.TriggerEnter -= OnCashierInteractiveAreaTriggerEnter;
+        }
+
+        protected void StartActionsCoolDown(Action action)
+        {
+            _timers.Add(_data.CooldownInSeconds, action);
+        }
+
+        private void OnCustomerInteractiveAreaTriggerEnter(Collider inputCollider)
+        {
+            // Only a customer already in WaitingState starts service; any other collider entering
+            // the area is ignored.
+            if (inputCollider.GetComponent<CharacterAIPresenter>().CurrentState is WaitingState)
+            {
+                // Unhooks the previous front customer so one resource interaction cannot remove a
+                // later customer from the queue.
+                if (prevResInteractable != null)
+                {
+                    prevResInteractable.ResourceInteraction -= _customerInteractiveArea.DeleteFromQueue;
+                }
+
+                // Restarts the sale loop only if it has stopped, so two sale routines never run at
+                // once.
+                if (_makeSaleRoutineRoutine == null)
+                {
+                    _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
+                }
+
+                prevResInteractable = _customerInteractiveArea.Peek();
+                if (prevResInteractable != null)
+                {
+                    prevResInteractable.ResourceInteraction += _customerInteractiveArea.DeleteFromQueue;
+                }
+
+                // Cleared before ServiceCustomer starts so the sale routine waits for this
+                // customer, not the last one.
+                ready = false;
+
+                cor = StartCoroutine(ServiceCustomer());
+            }
+        }
+
+        private void OnCashierInteractiveAreaTriggerEnter(Collider inputCollider)
+        {
+            resourcePackaging.Enqueue(inputCollider.GetComponent<CharacterAIPresenter>(), inventoryContainer, packingPlace, facePont);
+        }
+
+        private void Start()
+        {
+            _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
+        }
+
+        private IEnumerator MakeSaleRoutine()
+        {
+            // Defaults to 5 units; when a packaging backlog exists this is capped at the front
+            // item's amount.
+            int amountToSell = 5;
+            int packsAmount = 1;
+
+
+            yield return new WaitUntil(() => ready == true);
+
+            yield return new WaitUntil(() => _customerInteractiveArea.Peek() != null);
+
+            if (resourcePackaging.Backlog.Count == 0)
+            {
+                // Clamping to [0, infinity] leaves a non-negative value unchanged, so with no
+                // backlog 5 units are sold.
+                amountToSell = (int) Mathf.Clamp(amountToSell, 0f, Mathf.Infinity);
+            }
+            else
+            {
+                amountToSell = (int)Mathf.Clamp(amountToSell, 0f, resourcePackaging.Backlog.Peek().View.Amount);
+            }
+
+            // Rounds up to whole packs: with a pack cost of 2, selling 5 gives 5 / 2 + 1 = 3
+            // packs, and selling 4 gives 2.
+            packsAmount = amountToSell % moneyPackSample.GetModel().Cost == 0 ? amountToSell / moneyPackSample.GetModel().Cost : amountToSell / moneyPackSample.GetModel().Cost + 1;
+
+            // Ensures at least one pack, since selling 0 units would otherwise give 0 packs.
+            packsAmount = Mathf.Clamp(packsAmount, 1, packsAmount);
+
+            // Both a cashier and packed goods must be present before TakePlace runs, because it
+            // peeks both queues.
+            yield return new WaitUntil(() => _cashierInteractiveArea.Peek() != null);
+
+            yield return new WaitUntil(() => resourcePackaging.View.IsEmpty == false);
+
+            _cashierInteractiveArea.Peek().TakePlace(resourcePackaging.View.Peek(), _customerInteractiveArea.Peek(), amountToSell, packsAmount, this);
+
+            // The realtime waits ignore Time.timeScale, so these pauses keep running while the
+            // game is paused or slowed.
+            yield return new WaitForSecondsRealtime(3f);
+
+            cor = null;
+
+            cashRegisterQueue.Move();
+
+            yield return new WaitForSecondsRealtime(2f);
+
+            // Withdraws the sold amount plus a fixed 50 from the money store once the customer has
+            // moved on.
+            moneyStorage.Withdraw(amountToSell + 50);
+
+            yield return new WaitForSecondsRealtime(2f);
+
+            _makeSaleRoutineRoutine = null;
+            // Loops only while customers are waiting; otherwise the next waiting customer to enter
+            // starts it again.
+            if (_customerInteractiveArea.Empty == false)
+            {
+                _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
+            }
+        }
+
+        private IEnumerator ServiceCustomer()
+        {
+            // Each wait reads the current front of the customer area, so the steps follow whoever
+            // is first at that moment.
+            yield return new WaitUntil(() => _customerInteractiveArea.Peek().ResPointSetup.GetComponent<IPointSetupable>() != null);
+
+            Debug.Log("waiting");
+
+            yield return new WaitUntil(() => _customerInteractiveArea.Peek().ResPointSetup.GetComponent<IPointSetupable>().counter.amountToSell > 0);
+
+            Debug.Log("in process");
+
+            _customerInteractiveArea.Peek().Waiting();
+
+            yield return new WaitUntil(() => _customerInteractiveArea.Peek().ResPointSetup.GetComponent<IPointSetupable>().counter.takenPackaging == true);
+
+            // Releases MakeSaleRoutine once the customer has taken the packaging.
+            ready = true;
+        }
+
+        private void GiveOutMoney(Resource resource)
+        {
+            // The resource argument is not used and one pack is always given out.
+            StartCoroutine(GiveOutMoneyRoutine(1));
+        }
+
+        private IEnumerator GiveOutMoneyRoutine(int packsAmount)
+        {
+            yield return new WaitForSecondsRealtime(2f);
+
+            Resource instantie;
+            
+            for (int i = 0; i < packsAmount; i++)
+            {
+
+                instantie = moneyPackSample.Instantiate(inventoryContainer.GetChild(0));
+
+                // Stacks packs 0.15 up per pack from 0.05, with a random spread of ±0.25 on X and
+                // Z.
+                instantie.Put(new Vector3(UnityEngine.Random.Range(-0.25f, 0.25f), i * 0.15f + 0.05f, UnityEngine.Random.Range(-0.25f, 0.25f)), Quaternion.identity);
+
+                instantie.PickupInteraction();
+
+                instantie.DropInteraction();
+
+                moneyStorage.Deposite(1);
+
+                // Spawns one pack per frame instead of all at once.
+                yield return null;
+            }
+        }
+
+        protected void StartSaleCoolDown(Action action)
+        {
+            _timers.Add(3f, action);
+        }
+
+        /// <summary>
+        /// Stops only the sale loop; a running ServiceCustomer keeps going.
+        /// </summary>
+        protected void Stop()
+        {
+            if (_makeSaleRoutineRoutine != null)
+            {
+                StopCoroutine(_makeSaleRoutineRoutine);
+                _makeSaleRoutineRoutine = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using PetsMarket.Resources;
+using System;
+using UnityEngine;
+
+namespace PetsMarket.Model.Resource
+{
+    [Serializable]
+    public class Resources
+    {
+        public PetsMarket.Resources.Resource moneyPack;
+
+        [Header("Reptiles")]
+        public PetsMarket.Resources.Resource iguanaChild;
+        public PetsMarket.Resources.Resource turtleChild;
+        [Header("Cats")]
+        public PetsMarket.Resources.Resource persianChild;
+        public PetsMarket.Resources.Resource siameseChild;
+        public PetsMarket.Resources.Resource tigerChild;
+        public PetsMarket.Resources.Resource whiteChild;
+        [Header("Dogs")]
+        public PetsMarket.Resources.Resource yellowChild;
+        public PetsMarket.Resources.Resource pudelChild;
+        public PetsMarket.Resources.Resource dalmatianChild;
+        public PetsMarket.Resources.Resource mopsChild;
+
+        public PetsMarket.Resources.Resource GetResource(ResourceType type)
+        {
+            // Money ignores the pet field; every other type is resolved by pet alone.
+            if (type.type == ResourceType.Type.Money) return moneyPack;
+
+            // Reptile prefabs are never returned here, and unlisted pets give null.
+            switch (type.pet)
+            {
+                case PetType.PersianCat: return persianChild;
+                case PetType.SiameseCat: return siameseChild;
+                case PetType.TigerCat: return tigerChild;
+                case PetType.WhiteChild: return whiteChild;
+                // Entries with Cat in the name map to the dog slots here, so the mapping follows
+                // the slot order rather than the enum names.
+                case PetType.YellowCat: return yellowChild;
+                case PetType.PuddelCat: return pudelChild;
+                case PetType.DalmatinCat: return dalmatianChild;
+                case PetType.MopsCat: return mopsChild;
+                default: break;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ResetPosition : MonoBehaviour
+{
+	private void Start()
+	{
+		this.startPosition = base.transform.position;
+	}
+
+	private void Update()
+	{
+		{
+			// Only movement toward negative z counts, so moving forward along +z never triggers a
+			// reset.
+			bool flag = this.startPosition.z - base.transform.position.z >= this.distanceToReset;
+			if (flag)
+			{
+				base.transform.position = this.startPosition;
+			}
+		}
+	}
+
+	public float distanceToReset;
+
+	private Vector3 startPosition;
+}
