@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using PetsMarket.Building;
+using PetsMarket.Character.AI;
+using PetsMarket.Containers;
 using PetsMarket.InteractivePlace;
 using PetsMarket.Prefabs.Database;
 using PetsMarket.Resources;
@@ -10,6 +13,27 @@ namespace PetsMarket
 {
     public class CashRegisterResourcePackaging : MonoBehaviour
     {
+        /// <summary>
+        /// The AI cashiers that came to pack; the front one's stack caps how much a sale sells.
+        /// </summary>
+        public Queue<CharacterAIPresenter> Backlog { get; } = new Queue<CharacterAIPresenter>();
+
+        /// <summary>
+        /// The boxes in stock.
+        /// </summary>
+        public Inventory View => petBoxCageHip.View;
+
+        /// <summary>
+        /// A cashier comes to pack; one that is not an AI (the player) adds nothing to the backlog.
+        /// </summary>
+        public void Enqueue(CharacterAIPresenter presenter, Transform inventoryContainer, Point packingPlace, Point facePoint)
+        {
+            if (presenter != null)
+            {
+                Backlog.Enqueue(presenter);
+            }
+        }
+
         public void PreparePetBoxCage(Action prepared)
         {
             // Each call creates a new box and overwrites the reference to any earlier one.
@@ -43,7 +67,7 @@ namespace PetsMarket
         {
             // The receiver takes the box; the reference is then cleared and _packed reset so
             // Update stops moving it.
-            resInteractable.TakeResource(this._activePetBoxCage);
+            resInteractable.Take(this._activePetBoxCage);
             this._activePetBoxCage = null;
             resInteractable.transform.position = this.packingPlace.transform.position;
             this._packed = false;

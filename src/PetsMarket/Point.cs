@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace PetsMarket
 {
-	public class Point : MonoBehaviour
+	public class Point : MonoBehaviour, IDestination
 	{
 		public Transform Transform
 		{
@@ -12,6 +12,21 @@ namespace PetsMarket
 		public Vector3 Position
 		{
 			get { return _transform.position; }
+		}
+
+		public Quaternion Rotation
+		{
+			get { return _transform.rotation; }
+		}
+
+		public Point FacePoint
+		{
+			get { return this; }
+		}
+
+		public static implicit operator Transform(Point point)
+		{
+			return point.Transform;
 		}
 
 		private void Awake()

@@ -1,4 +1,6 @@
 using System;
+using PetsMarket.InteractivePlace;
+using PetsMarket.Model;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,6 +20,10 @@ namespace PetsMarket
             get => bought;
             set => bought = value;
         }
+
+        public int InstanceID => instanceID;
+
+        public PurchaseStatus Status => IsBought ? PurchaseStatus.Bought : gameObject.activeInHierarchy ? PurchaseStatus.Unlocked : PurchaseStatus.Locked;
 
         private int Price
         {
@@ -40,6 +46,19 @@ namespace PetsMarket
             }
 
             textPrice.text = price.ToString();
+        }
+
+        /// <summary>
+        /// Whoever stands on the spot with money pays it: one money each frame, one price step each.
+        /// </summary>
+        private void OnTriggerStay(Collider inputCollider)
+        {
+            IResourceInteractable payer = inputCollider.GetComponent<IResourceInteractable>();
+            if (payer != null && payer.HasMoney)
+            {
+                payer.Give(ResourceType.Money).Destroy();
+                ReducePriceByOne();
+            }
         }
         #endregion
 

@@ -17,6 +17,20 @@ namespace PetsMarket
             _spriteRenderer.enabled = value && !_blocked;
         }
 
+        /// <summary>
+        /// Shows the icon in the material given.
+        /// </summary>
+        public void Show(Material material)
+        {
+            _spriteRenderer.material = material;
+            MakeVisible(true);
+        }
+
+        public void Clear()
+        {
+            MakeVisible(false);
+        }
+
         public void BlockFromChanges(bool value)
         {
             _blocked = value;

@@ -20,12 +20,12 @@ namespace PetsMarket
         {
             // Icons only refresh on stack updates received while enabled, with no refresh on
             // enable itself.
-            _playerPresenter.OnInventoryStackUpdated += OnPlayerInventoryStackUpdated;
+            _playerPresenter.InventoryStackUpdated += OnPlayerInventoryStackUpdated;
         }
 
         private void OnDisable()
         {
-            _playerPresenter.OnInventoryStackUpdated -= OnPlayerInventoryStackUpdated;
+            _playerPresenter.InventoryStackUpdated -= OnPlayerInventoryStackUpdated;
         }
 
         private void OnPlayerInventoryStackUpdated()
@@ -37,7 +37,7 @@ namespace PetsMarket
         {
             _resourceLinkIcons.ForEach(delegate (ResourceLinkIcon linkIcon)
             {
-                linkIcon.MakeVisible(_playerPresenter.HasResource(linkIcon.resourceType));
+                linkIcon.MakeVisible(_playerPresenter.HasResourceType(linkIcon.resourceType));
             });
         }
 

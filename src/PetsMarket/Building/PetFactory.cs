@@ -57,7 +57,7 @@ namespace PetsMarket.Building
         /// </summary>
         private void OnLocked(Purchase purchase)
         {
-            purchase.PurchasedHandler += delegate
+            purchase.Unlocked += delegate
             {
                 Unlock();
             };
@@ -101,7 +101,7 @@ namespace PetsMarket.Building
         /// </summary>
         private void OnParentPetBecameHungry()
         {
-            _feedLinkIcon.Show(ResourcesAccessor.Icons.GetIcon(feedStorage.GetResource().ResourceType).Material);
+            _feedLinkIcon.Show(ResourcesAccessor.Icons.GetIcon(feedStorage.GetResource().Type).Material);
             feedVisual.gameObject.SetActive(value: true);
         }
 
@@ -117,7 +117,7 @@ namespace PetsMarket.Building
 
         private void OnParentPetEatingFinished()
         {
-            _parentPetInstance.GetAnimationHandler().OnFeedingFinished();
+            _parentPetInstance.GetAnimationHandler().OnEatingFinished();
             feedVisual.gameObject.SetActive(value: false);
         }
 
@@ -135,7 +135,7 @@ namespace PetsMarket.Building
             }
             for (int i = 0; i < resource.Amount; i++)
             {
-                Resource child = childSample.GetSimilarClone();
+                Resource child = childSample.Clone();
                 PlayCreationalVFXAtPoint(parentPetPlacePoint);
                 childStorage.PutResourceAndMove(child);
             }

@@ -131,6 +131,7 @@ namespace PetsMarket.Building
             {
                 _inventory = new Inventory(inventoryContainer, data.SlotsNumber, data.TimeToGetOrGiveResource, _timers);
             }
+            _inventory.SetResourceType(resourceType);
             // Each dependent purchase still locked or unlocked at init grows the storage by the
             // configured slot count when it fires.
             TriggerObserver.Add(dependentPurchases.FindAll(delegate (Purchase purchase)
@@ -162,12 +163,12 @@ namespace PetsMarket.Building
 
         private void OnEnable()
         {
-            interactiveArea.Entered += OnInteractiveAreaEntered;
+            interactiveArea.TriggerEnter += OnInteractiveAreaEntered;
         }
 
         private void OnDisable()
         {
-            interactiveArea.Entered -= OnInteractiveAreaEntered;
+            interactiveArea.TriggerEnter -= OnInteractiveAreaEntered;
             Stop();
         }
 
@@ -184,22 +185,22 @@ namespace PetsMarket.Building
         {
             if (Full)
             {
-                Log.Red(string.Format("Storage {0} is full! try put {1}", name, resource.ResourceType));
+                Log.Red(string.Format("Storage {0} is full! try put {1}", name, resource.Type));
             }
             else
             {
-                _inventory.PutResource(resource, onSlotPointReached, destroyOnSlotDestinationReached);
+                _inventory.PutResourceAndMove(resource, onSlotPointReached, destroyOnSlotDestinationReached);
             }
         }
 
         public void PutResourceImmediately(Resource resource)
         {
-            _inventory.AddResourceImmediately(resource);
+            _inventory.PutResourceImmediately(resource);
         }
 
         public Resource GetResource()
         {
-            return _inventory.GetReadyResource();
+            return _inventory.GetResource();
         }
 
         /// <summary>
@@ -225,11 +226,11 @@ namespace PetsMarket.Building
             IResourceInteractable component = inputCollider.GetComponent<IResourceInteractable>();
             // Players are admitted via the distribution list and customers via the collection
             // list; other pawns are ignored.
-            if (component is PlayerPawn && accessConfig.distributionPersonType.Contains(PersonType.Player))
+            if (component is PlayerPresenter && accessConfig.distributionPersonType.Contains(PersonType.Player))
             {
                 HandleStorage(component, PersonType.Player);
             }
-            else if (component is CustomerPawn && accessConfig.collectionPersonType.Contains(PersonType.Customer))
+            else if (component is Character.AI.CharacterAIPresenter && accessConfig.collectionPersonType.Contains(PersonType.Customer))
             {
                 HandleStorage(component, PersonType.Customer);
             }
@@ -305,7 +306,7 @@ namespace PetsMarket.Building
             // Sorting first lets taken slots be reassigned before the exchange.
             if (reassignSlotsOnTook)
             {
-                _inventory.SortSlots();
+                _inventory.ReassignResourcesSlots();
             }
             // An All storage never gives or takes here; it only records the visit time.
             if (!_inventory.ResourcesToTakeEmpty)
@@ -380,7 +381,7 @@ namespace PetsMarket.Building
             {
                 _inventory.Distribute(resInteractable.CollectResource(), delegate
                 {
-                    _inventory.StackAll();
+                    _inventory.ReassignResourcesSlots();
                 });
             }
         }

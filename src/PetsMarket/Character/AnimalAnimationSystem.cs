@@ -13,9 +13,20 @@ namespace PetsMarket.Character
 		private int _eat;
 
 		protected List<int> _hash;
+
+		public AnimalAnimationSystem(Animator animator)
+		{
+			_animator = animator;
+			InitHash();
+		}
 		
 		protected virtual void InitHash()
 		{
+			_idleHash = Animator.StringToHash("Idle");
+			_moveHash = Animator.StringToHash("Move");
+			_hungry = Animator.StringToHash("Hungry");
+			_eat = Animator.StringToHash("Eat");
+			_hash = new List<int> { _idleHash, _moveHash, _hungry, _eat };
 		}
 	    
 		/// <summary>

@@ -14,9 +14,24 @@ namespace PetsMarket.Character
 		private int _upsetHash;
 		
 		protected List<int> _hash;
+
+		public CharacterAnimationSystem(Animator animator)
+		{
+			_animator = animator;
+			InitHash();
+		}
 		
+		/// <summary>
+		/// Idle, move and routine exclude each other; carry and upset stand apart.
+		/// </summary>
 		protected virtual void InitHash()
 		{
+			_idleHash = Animator.StringToHash("Idle");
+			_moveHash = Animator.StringToHash("Move");
+			_carryStackHash = Animator.StringToHash("CarryStack");
+			_routineHash = Animator.StringToHash("Routine");
+			_upsetHash = Animator.StringToHash("Upset");
+			_hash = new List<int> { _idleHash, _moveHash, _routineHash };
 		}
 	    
 		protected void SetBoolState(int state, bool value)

@@ -3,12 +3,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using PetsMarket.Containers;
-using PetsMarket.Containers.AI;
-using PetsMarket.Containers.Storage;
 using PetsMarket.InteractivePlace;
 using PetsMarket.Model.Resource;
-using PetsMarket.Ai.Pathfinding;
-using PetsMarket.Common.Injection;
 using PetsMarket.Model;
 using PetsMarket.Model.Character;
 using PetsMarket.Character.AI;
@@ -24,12 +20,27 @@ namespace PetsMarket.Character
         [SerializeField]
         private int customersMaxAmount;
 
+        private readonly List<CharacterAIPresenter> _customers = new List<CharacterAIPresenter>();
+
         void Start()
         {
+            StartCoroutine(StartTimer(spawnRate, Spawn));
         }
 
+        /// <summary>
+        /// Every spawnRate seconds one customer comes, while fewer than customersMaxAmount are in
+        /// the market and the cash register's line has room; it gets its tasks as it comes.
+        /// </summary>
         void Spawn()
         {
+            _customers.RemoveAll(customer => customer == null);
+            if (_customers.Count < customersMaxAmount && CustomerTaskManager.Instance.PossibleToCreateTask())
+            {
+                CharacterAIPresenter customer = Instantiate(characterAIPresenters[UnityEngine.Random.Range(0, characterAIPresenters.Length)], transform.position, transform.rotation);
+                customer.Init(ConfigDataSO<CharacterConfigData>.Instance.Data, CustomerTaskManager.Instance.GetShoppingTasks(customer), ResourceType.Pet);
+                _customers.Add(customer);
+            }
+            StartCoroutine(StartTimer(spawnRate, Spawn));
         }
 
         /// <summary>
@@ -38,7 +49,8 @@ namespace PetsMarket.Character
         /// </summary>
         private IEnumerator StartTimer(float duration, Action action)
         {
-            return null;
+            yield return new WaitForSeconds(duration);
+            action();
         }
     }
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using PetsMarket.Model;
 using PetsMarket.Model.Resource;
 using PetsMarket.Resources;
-using PetsMarket.ResourcesSystem;
-using PetsMarket.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -36,14 +34,38 @@ namespace PetsMarket.Character
 
 		void Awake()
 		{
+			_animationSystem = new AnimalAnimationSystem(GetComponent<Animator>());
+			_saturationBar = GetComponentInChildren<Image>();
 		}
 
+		/// <summary>
+		/// Starts it idle, ready to eat; it is not hungry until it has once been full.
+		/// </summary>
 		public void Activate()
 		{
+			eatingFinished = true;
+			_animationSystem.Idle();
 		}
 		
+		/// <summary>
+		/// Takes the block of its own kind or breed.
+		/// </summary>
 		private void SetupData(PetFactoryConfigData data)
 		{
+			switch (type.Breed)
+			{
+				case PetType.IguanaChild: _data = data.iguana; break;
+				case PetType.TurtleChild: _data = data.turtle; break;
+				case PetType.PersianCat: _data = data.persian; break;
+				case PetType.SiameseCat: _data = data.siamese; break;
+				case PetType.TigerCat: _data = data.tiger; break;
+				case PetType.WhiteChild: _data = data.white; break;
+				case PetType.YellowCat: _data = data.yellow; break;
+				case PetType.PuddelCat: _data = data.pudel; break;
+				case PetType.DalmatinCat: _data = data.dalmatian; break;
+				case PetType.MopsCat: _data = data.mops; break;
+				default: _data = new PetFactoryData { saturationPortionNumber = data.saturationPortionNumber, eatingTime = data.eatingTime, speedMaking = data.speedMaking }; break;
+			}
 		}
 
 		private void Update()
@@ -52,26 +74,82 @@ namespace PetsMarket.Character
 		
 		public void Init(PetFactoryConfigData data)
 		{
+			SetupData(data);
+			_parentPetStats = new ParentPetStats(_data.saturationPortionNumber, _saturationBar);
+		}
+
+		public ParentPet GetAnimationHandler()
+		{
+			return this;
+		}
+
+		/// <summary>
+		/// Turns to the feed and eats it until OnEatingFinished.
+		/// </summary>
+		public void ProvideFeed(Transform feed)
+		{
+			eatingFinished = false;
+			transform.LookAt(feed);
+			_animationSystem.Eat();
 		}
 
 		public void Feed(Resources.Resource feed)
 		{
+			ProvideFeed(feed.transform);
 		}
 
 		public void FullySaturate()
 		{
+			_parentPetStats.FullySaturate();
+			ApplyChangeToSaturation(0);
 		}
 		
-		private void OnEatingFinished()
+		/// <summary>
+		/// Each meal is one portion; once full it may make children.
+		/// </summary>
+		public void OnEatingFinished()
 		{
+			eatingFinished = true;
+			_animationSystem.Idle();
+			EatingFinished?.Invoke();
+			ApplyChangeToSaturation(1);
+			if (_parentPetStats.Full && !makingChilds)
+			{
+				OnMakeChildsPossible();
+			}
 		}
 
+	    /// <summary>
+	    /// After a time within speedMaking it gets hungry again, then makes its children.
+	    /// </summary>
 	    private void OnMakeChildsPossible()
 	    {
+		    makingChilds = true;
+		    _onMakeChildsPossibleRoutine = StartCoroutine(StartTimer(UnityEngine.Random.Range(_data.speedMaking.x, _data.speedMaking.y), delegate
+		    {
+			    makingChilds = false;
+			    ApplyChangeToSaturation(-_data.saturationPortionNumber);
+			    MakeChilds?.Invoke();
+		    }));
 	    }
 
+		/// <summary>
+		/// Changes the saturation by that many portions; running empty after it was full makes it
+		/// hungry.
+		/// </summary>
 		public void ApplyChangeToSaturation(int value)
 		{
+			_parentPetStats.ApplyChangeToSaturation(value);
+			if (_parentPetStats.Full)
+			{
+				wasFull = true;
+			}
+			else if (_parentPetStats.Empty && wasFull)
+			{
+				wasFull = false;
+				_animationSystem.Hungry();
+				BecameHungry?.Invoke();
+			}
 		}
 
 		/// <summary>
@@ -79,7 +157,8 @@ namespace PetsMarket.Character
 		/// </summary>
 		private IEnumerator StartTimer(float duration, Action action)
 		{
-			return null;
+			yield return new WaitForSeconds(duration);
+			action();
 		}
 	}
 }

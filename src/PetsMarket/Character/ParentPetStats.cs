@@ -1,4 +1,3 @@
-using PetsMarket.ResourcesSystem;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,24 +12,41 @@ namespace PetsMarket.Character
 		private int _saturationPortionNumber;
 		private Image _saturationBar;
 
-		public float SaturationPercentage => default;
+		/// <summary>
+		/// Starts empty, with the bar showing it.
+		/// </summary>
+		public ParentPetStats(int saturationPortionNumberMax, Image saturationBar)
+		{
+			_saturationPortionNumberMax = saturationPortionNumberMax;
+			_saturationBar = saturationBar;
+			ApplyChangeToSaturation(0);
+		}
 
-		public bool Full => default;
-		public bool Empty => default;
+		public float SaturationPercentage => (float) _saturationPortionNumber / _saturationPortionNumberMax;
+
+		public bool Full => _saturationPortionNumber >= _saturationPortionNumberMax;
+		public bool Empty => _saturationPortionNumber <= 0;
 
 	    /// <summary>
 	    /// Calling it with no argument passes one portion.
 	    /// </summary>
 	    public void Feed(int portionsAmount = 1)
 	    {
+		    ApplyChangeToSaturation(portionsAmount);
 	    }
 
 		public void FullySaturate()
 		{
+			ApplyChangeToSaturation(_saturationPortionNumberMax);
 		}
 
+		/// <summary>
+		/// Keeps the portions between none and the maximum, and the bar filled to match.
+		/// </summary>
 		public void ApplyChangeToSaturation(int value)
 		{
+			_saturationPortionNumber = Mathf.Clamp(_saturationPortionNumber + value, 0, _saturationPortionNumberMax);
+			_saturationBar.fillAmount = SaturationPercentage;
 		}
 	}
 }

@@ -17,12 +17,14 @@ namespace PetsMarket.Character
         
         private WorkerAnimationSystem _animationSystem;
 
+        private KarenPresenter karen;
+
         [SerializeField] private string keyPref;
 
         private int moneyAmount;
         public override bool HasMoney
         {
-            get => _moneyInventory.HasResources(ResourceType.Money);
+            get => _moneyInventory.HasResource(ResourceType.Money);
         }
         public event Action<int> MoneyAmountUpdated;
         public event Action InventoryStackUpdated;
@@ -73,12 +75,12 @@ namespace PetsMarket.Character
 
         private void OnEnable()
         {
-            _moneyInventory.OnUpdated += OnInventoryUpdated;
+            _moneyInventory.Updated += OnInventoryUpdated;
         }
         
         private void OnDisable()
         {
-            _moneyInventory.OnUpdated -= OnInventoryUpdated;
+            _moneyInventory.Updated -= OnInventoryUpdated;
         }
 
         /// <summary>
@@ -87,14 +89,14 @@ namespace PetsMarket.Character
         /// </summary>
         public override void Take(Resource resource)
         {
-            if (resource.ResourceType == ResourceType.Money)
+            if (ResourceType.Compare(resource.Type, ResourceType.Money))
             { 
-                _moneyInventory.AddResource(resource);
+                _moneyInventory.PutResource(resource);
                 ApplyChangeToMoneyAmount(moneyAmount + 1);
             }
             else
             { 
-                _inventory.AddResource(resource);
+                _stackInventory.PutResource(resource);
             }
         }
         
@@ -138,7 +140,7 @@ namespace PetsMarket.Character
         /// </summary>
         public override bool CanGive(ResourceType type)
         {
-            return _moneyInventory.CountOf(type) > 0;
+            return _moneyInventory.GetResourcesAmount(type) > 0;
         }
 
         /// <summary>
@@ -147,7 +149,7 @@ namespace PetsMarket.Character
         /// </summary>
         public override Resource Give(ResourceType resourceType)
         {
-            if (resourceType == ResourceType.Money)
+            if (ResourceType.Compare(resourceType, ResourceType.Money))
             {
                 var resource = _moneyInventory.PopResource();
                 ApplyChangeToMoneyAmount(moneyAmount - 1);
@@ -155,12 +157,12 @@ namespace PetsMarket.Character
             }
             else
         
-                return _inventory.PopResource();
+                return _stackInventory.PopResource();
         }
         
         public bool HasResourceType(ResourceType resource)
         {
-            return _inventory.HasResources(resource);
+            return _stackInventory.HasResource(resource);
         }
     }
 }

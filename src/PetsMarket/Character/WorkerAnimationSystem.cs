@@ -7,9 +7,15 @@ namespace PetsMarket.Character
 	public class WorkerAnimationSystem : CharacterAnimationSystem, IWorkerAnimationSystem
 	{
 		private int _routineHash;
+
+		public WorkerAnimationSystem(UnityEngine.Animator animator) : base(animator)
+		{
+		}
 		
 		protected override void InitHash()
 		{
+			base.InitHash();
+			_routineHash = UnityEngine.Animator.StringToHash("Routine");
 		}
 	}
 }

@@ -1,6 +1,9 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using PetsMarket.Building;
+using PetsMarket.Model;
+using PetsMarket.Model.Resource;
 
 
 namespace PetsMarket.Core
@@ -21,9 +24,17 @@ namespace PetsMarket.Core
             Setup();
         }
 
+        /// <summary>
+        /// Hands every part that runs on the timers the timers and the common config.
+        /// </summary>
         private void Init()
         {
             _timers = new Timers();
+            CommonConfigData data = ConfigDataSO<CommonConfigData>.Instance.Data;
+            foreach (ITickable tickable in FindObjectsOfType<MonoBehaviour>().OfType<ITickable>())
+            {
+                tickable.Init(_timers, data);
+            }
         }
 
         private void Setup()

@@ -5,7 +5,7 @@ using PetsMarket.Building;
 using PetsMarket.Core;
 using PetsMarket.Resources;
 using PetsMarket.Character.AI;
-using PetsMarket.Character.AI.States;
+using State = PetsMarket.Character.PluggableAI.State;
 
 namespace PetsMarket.InteractivePlace
 {
@@ -66,9 +66,9 @@ namespace PetsMarket.InteractivePlace
 
         private void OnCustomerInteractiveAreaTriggerEnter(Collider inputCollider)
         {
-            // Only a customer already in WaitingState starts service; any other collider entering
+            // Only a customer on its tasks (in Start) starts service; any other collider entering
             // the area is ignored.
-            if (inputCollider.GetComponent<CharacterAIPresenter>().CurrentState is WaitingState)
+            if (inputCollider.GetComponent<CharacterAIPresenter>().CurrentState == State.Start)
             {
                 // Unhooks the previous front customer so one resource interaction cannot remove a
                 // later customer from the queue.
@@ -108,6 +108,27 @@ namespace PetsMarket.InteractivePlace
             _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
         }
 
+        /// <summary>
+        /// While a customer is being served and a cashier stands at the register, the cashier packs
+        /// it a box from the box storage, folds it and hands it over.
+        /// </summary>
+        private void Update()
+        {
+            _customerPresent = cor != null && _customerInteractiveArea.Peek() != null;
+            _cashierPresent = _cashierInteractiveArea.Peek() != null;
+            if (!_customerPresent || !_cashierPresent)
+            {
+                return;
+            }
+            Counter counter = _customerInteractiveArea.Peek().ResPointSetup.GetComponent<IPointSetupable>()?.counter;
+            if (counter != null && counter.amountToSell > 0 && !counter.takenPackaging)
+            {
+                resourcePackaging.PreparePetBoxCage(null);
+                resourcePackaging.PreparePetBoxCageToGive();
+                resourcePackaging.GivePackedTo(_customerInteractiveArea.Peek());
+            }
+        }
+
         private IEnumerator MakeSaleRoutine()
         {
             // Defaults to 5 units; when a packaging backlog exists this is capped at the front
@@ -133,7 +154,7 @@ namespace PetsMarket.InteractivePlace
 
             // Rounds up to whole packs: with a pack cost of 2, selling 5 gives 5 / 2 + 1 = 3
             // packs, and selling 4 gives 2.
-            packsAmount = amountToSell % moneyPackSample.GetModel().Cost == 0 ? amountToSell / moneyPackSample.GetModel().Cost : amountToSell / moneyPackSample.GetModel().Cost + 1;
+            packsAmount = amountToSell % moneyPackSample.Price == 0 ? amountToSell / moneyPackSample.Price : amountToSell / moneyPackSample.Price + 1;
 
             // Ensures at least one pack, since selling 0 units would otherwise give 0 packs.
             packsAmount = Mathf.Clamp(packsAmount, 1, packsAmount);
@@ -191,7 +212,7 @@ namespace PetsMarket.InteractivePlace
             ready = true;
         }
 
-        private void GiveOutMoney(Resource resource)
+        public void GiveOutMoney(Resource resource)
         {
             // The resource argument is not used and one pack is always given out.
             StartCoroutine(GiveOutMoneyRoutine(1));
@@ -223,7 +244,7 @@ namespace PetsMarket.InteractivePlace
             }
         }
 
-        protected void StartSaleCoolDown(Action action)
+        public void StartSaleCoolDown(Action action)
         {
             _timers.Add(3f, action);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PetsMarket.Character.AI;
-using PetsMarket.Character.AI.States;
 using UnityEngine;
 
 namespace PetsMarket.InteractivePlace
@@ -13,6 +12,16 @@ namespace PetsMarket.InteractivePlace
     /// </summary>
     public class CustomerQueue : MonoBehaviour, ICustomerQueue
     {
+        /// <summary>
+        /// The line of the main cash register: the first queue to wake.
+        /// </summary>
+        public static CustomerQueue Instance;
+
+        /// <summary>
+        /// Orders the lines of several registers.
+        /// </summary>
+        public int index;
+
         private Point[] points;
 
         private Queue<CharacterAIPresenter> customerLine;
@@ -21,9 +30,10 @@ namespace PetsMarket.InteractivePlace
         /// With 5 points and 2 customers this is points[2], the place just behind the last
         /// customer.
         /// </summary>
-        public Point NextFreePlace => points[FreePlacesAmount - 1];
+        public Point NextFreePlace => points[customerLine.Count];
         
         public bool HasFreePlace => customerLine.Count != points.Length;
+        public bool IsFull => !HasFreePlace;
         public int FreePlacesAmount => points.Length - customerLine.Count;
 
         public event Action Updated;
@@ -31,6 +41,8 @@ namespace PetsMarket.InteractivePlace
 
         private void Awake()
         {
+            if (Instance == null)
+                Instance = this;
             points = GetComponentsInChildren<Point>();
             customerLine = new Queue<CharacterAIPresenter>(points.Length);
         }
@@ -41,15 +53,14 @@ namespace PetsMarket.InteractivePlace
             {
                 // Sends the head customer on before every customer in the line is shifted one
                 // place forward.
-                customerLine.First().Point.SetNewPoint();
+                customerLine.Dequeue().SetNewPoint();
 
                 ReassignPoints();
             }
         }
         
         /// <summary>
-        /// Rebuilds the queue in the same order while giving customer i the point at index count -
-        /// 1 - i.
+        /// Rebuilds the queue in the same order while giving customer i the point at index i.
         /// </summary>
         private void ReassignPoints()
         {
@@ -59,21 +70,49 @@ namespace PetsMarket.InteractivePlace
             {
                 customerLine.Dequeue();
                 
-                // Sets the state without notification so listeners do not react to each customer's
+                // Sets the place without notification so listeners do not react to each customer's
                 // step.
-                points[i].CharacterAIStateMachine.SetStateWithoutNotification(new GoState(points[i].CharacterAIView, points[i].CharacterAIModel, this.points[points.Length - (i + 1)]));
+                points[i].SetQueuePoint(this.points[i]);
 
                 customerLine.Enqueue(points[i]);
             }
             Updated?.Invoke();
         }
 
-        public void Add(CharacterAIPresenter presenter)
+        /// <summary>
+        /// Returns the place the customer gets.
+        /// </summary>
+        public Point Add(CharacterAIPresenter presenter)
         {
+            Point place = NextFreePlace;
             // Does not check HasFreePlace, so callers must check it before adding.
             customerLine.Enqueue(presenter);
             
             Added?.Invoke();
+            return place;
+        }
+
+        /// <summary>
+        /// Takes a customer out of the line, and the ones behind it move up.
+        /// </summary>
+        public void Remove(CharacterAIPresenter presenter)
+        {
+            customerLine = new Queue<CharacterAIPresenter>(customerLine.Where(customer => customer != presenter));
+            ReassignPoints();
+        }
+
+        public Point GetFirstOccupiedPoint()
+        {
+            return points[0];
+        }
+
+        /// <summary>
+        /// The place one ahead of the one nearest to the position.
+        /// </summary>
+        public Point GetNextPointForNextInQueue(Vector3 position)
+        {
+            Point nearest = points.OrderBy(point => Vector3.Distance(point.Position, position)).First();
+            return points[Mathf.Max(0, Array.IndexOf(points, nearest) - 1)];
         }
     }
 }

@@ -11,7 +11,7 @@ namespace PetsMarket.InteractivePlace
 		Point NextFreePlace { get; }
 		event Action Updated;
 		event Action Added;
-		void Add(PetsMarket.Character.AI.CharacterAIPresenter presenter);
+		Point Add(PetsMarket.Character.AI.CharacterAIPresenter presenter);
 		void Move();
 	}
 }

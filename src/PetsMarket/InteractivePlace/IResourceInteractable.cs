@@ -29,5 +29,12 @@ namespace PetsMarket.InteractivePlace
 		void OnPaymentStarted();
 		void OnResourceStorageEmpty();
 		void Upset();
+		UnityEngine.Transform transform { get; }
+		PetsMarket.Character.CharacterPresenter Pawn { get; }
+		UnityEngine.Component ResPointSetup { get; }
+		event System.Action<IResourceInteractable> ResourceInteraction;
+		IResourceInteractable CollectResource();
+		void Waiting();
+		void TakePlace(PetsMarket.Resources.Resource pack, IResourceInteractable customer, int amountToSell, int packsAmount, CashRegister cashRegister);
 	}
 }

@@ -12,8 +12,7 @@ namespace PetsMarket.InteractivePlace
         private Queue<IResourceInteractable> _stayingQueue = new Queue<IResourceInteractable>();
         
         /// <summary>
-        /// Nothing shown adds to _stayingQueue, so Peek and Empty rely on the queue being filled by
-        /// other means.
+        /// The interactables inside the area, in the order they entered.
         /// </summary>
         public bool Empty => _stayingQueue.Count == 0;
 
@@ -28,12 +27,50 @@ namespace PetsMarket.InteractivePlace
 
         private void OnTriggerEnter(Collider inputCollider)
         {
+            IResourceInteractable resInteractable = inputCollider.GetComponent<IResourceInteractable>();
+            if (resInteractable != null)
+            {
+                _stayingQueue.Enqueue(resInteractable);
+            }
             TriggerEnter?.Invoke(inputCollider);
         }
         
         private void OnTriggerExit(Collider inputCollider)
         {
+            DeleteFromQueue(inputCollider.GetComponent<IResourceInteractable>());
             TriggerExit?.Invoke();
+        }
+
+        public void OnPlayerInteractiveAreaContainsCallback(Action<IResourceInteractable> callback)
+        {
+            ForEachStaying(PetsMarket.Model.PersonType.Player, callback);
+        }
+
+        public void OnCustomerInteractiveAreaContainsCallback(Action<IResourceInteractable> callback)
+        {
+            ForEachStaying(PetsMarket.Model.PersonType.Customer, callback);
+        }
+
+        /// <summary>
+        /// Handles those already inside as if they entered now.
+        /// </summary>
+        public void HandleLastColliders()
+        {
+            foreach (IResourceInteractable resInteractable in _stayingQueue.ToArray())
+            {
+                TriggerEnter?.Invoke(resInteractable.transform.GetComponent<Collider>());
+            }
+        }
+
+        private void ForEachStaying(PetsMarket.Model.PersonType personType, Action<IResourceInteractable> callback)
+        {
+            foreach (IResourceInteractable resInteractable in _stayingQueue.ToArray())
+            {
+                if (resInteractable.PersonType == personType)
+                {
+                    callback(resInteractable);
+                }
+            }
         }
 
         public void DeleteFromQueue(IResourceInteractable resInteractable)

@@ -32,8 +32,20 @@ namespace PetsMarket.InteractivePlace
             Init();
         }
 
+        /// <summary>
+        /// Spots bought in an earlier start are marked bought before their own Awake hides them.
+        /// </summary>
         private void Init()
-        { 
+        {
+            foreach (Purchase purchase in FindObjectsOfType<Purchase>())
+            {
+                if (Save.HasPurchase(purchase.InstanceID))
+                {
+                    purchase.IsBought = true;
+                }
+            }
         }
+
+        public PetCageBuilding[] Buildings => FindObjectsOfType<PetCageBuilding>();
     }
 }

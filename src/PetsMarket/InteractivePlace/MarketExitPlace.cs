@@ -1,5 +1,4 @@
 using PetsMarket.Character.AI;
-using PetsMarket.Character.AI.States;
 using UnityEngine;
 
 namespace PetsMarket.InteractivePlace
@@ -19,9 +18,10 @@ namespace PetsMarket.InteractivePlace
         {
             if (inputCollider.gameObject.layer == responseLayer)
             {
-                // Assumes every collider on that layer has a CharacterAIPresenter and moves it to
-                // FinishedState.
-                inputCollider.GetComponent<CharacterAIPresenter>().CharacterAIStateMachine.SetState(new FinishedState(inputCollider.GetComponent<CharacterAIPresenter>().CharacterAIView, inputCollider.GetComponent<CharacterAIPresenter>().CharacterAIModel));
+                // Assumes every collider on that layer has a CharacterAIPresenter: it is finished
+                // and goes.
+                inputCollider.GetComponent<CharacterAIPresenter>().OnShoppingTasksCompleted();
+                Destroy(inputCollider.gameObject);
             }
         }
     }

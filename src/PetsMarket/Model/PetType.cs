@@ -10,6 +10,29 @@ namespace PetsMarket.Model
         public CatSubtype catSubtype;
         public DogSubtype dogSubtype;
 
+        /// <summary>
+        /// Breed keys: the kind times ten plus the subtype, so each breed of each kind has its own.
+        /// </summary>
+        public const int PersianCat = 11, SiameseCat = 12, TigerCat = 13, WhiteChild = 14;
+        public const int YellowCat = 21, PuddelCat = 22, DalmatinCat = 23, MopsCat = 24;
+        public const int TurtleChild = 30, IguanaChild = 40;
+
+        public int Breed => (int) type * 10 + (type == Type.Cat ? (int) catSubtype : type == Type.Dog ? (int) dogSubtype : 0);
+
+        public bool HasPetCategory(PetCategory category)
+        {
+            return type == (category == PetCategory.Cat ? Type.Cat : Type.Dog);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is PetType other && Breed == other.Breed;
+        }
+
+        public override int GetHashCode()
+        {
+            return Breed;
+        }
 
         /// <summary>
         /// These enums are serialized as their integer values, so renumbering an existing member

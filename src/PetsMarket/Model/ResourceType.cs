@@ -17,8 +17,17 @@ namespace PetsMarket.Model
         }
 
         public Type type;
-        public PetType pet;
+        public PetType pet = new PetType();
         public FeedType feed;
+
+        public static ResourceType Money => new ResourceType { type = Type.Money };
+
+        /// <summary>
+        /// Any pet will do: Compare has no wildcard for pets alone, so this asks for Any.
+        /// </summary>
+        public static ResourceType Pet => new ResourceType { type = Type.Any };
+
+        public static ResourceType Dog => new ResourceType { type = Type.AnyDog };
 
         public static bool Compare(ResourceType a, ResourceType b)
         {
@@ -43,7 +52,7 @@ namespace PetsMarket.Model
             if (dogAny && dog)
                 return true;
             // Without wildcards, type, feed and pet must all be equal.
-            return a.type == b.type && a.feed == b.feed && a.pet == b.pet;
+            return a.type == b.type && a.feed == b.feed && a.pet.Equals(b.pet);
         }
     }
 }

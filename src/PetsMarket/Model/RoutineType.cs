@@ -6,6 +6,7 @@ namespace PetsMarket.Model
     public enum RoutineType
     {
         None         = 0,
-        CashRegister = 1
+        CashRegister = 1,
+        TryPutResource = 2
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PetsMarket.Common.Injection;
 
 namespace PetsMarket.PluggableAI
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PetsMarket.Common.Injection;
 
 namespace PetsMarket.PluggableAI
 {
@@ -16,22 +15,35 @@ namespace PetsMarket.PluggableAI
 
         public void UpdateState(T controller)
         {
+            DoActions(controller);
+            CheckTransitions(controller);
         }
 
         public void OnBegin(T controller)
         {
+            foreach (Action<T> action in actions)
+                action.OnBegin(controller);
         }
 
         public void OnExit(T controller)
         {
+            foreach (Action<T> action in actions)
+                action.OnExit(controller);
         }
 
         private void DoActions(T controller)
         {
+            foreach (Action<T> action in actions)
+                action.Act(controller);
         }
 
+        /// <summary>
+        /// Each transition goes to its succeed or fail state as its decision says.
+        /// </summary>
         private void CheckTransitions(T controller)
         {
+            foreach (Transition<T> transition in transitions)
+                controller.TransitionToState(transition.decision.Decide(controller) ? transition.succeedState : transition.failState);
         }
     }
 }

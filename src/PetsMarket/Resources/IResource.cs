@@ -6,7 +6,6 @@ namespace PetsMarket.Resources
 
     using System;
     using Model;
-    using Modules;
 
     #endregion
     

@@ -8,8 +8,12 @@ namespace PetsMarket.Resources
     public class Resource : MonoBehaviour, IResource
     {
         public ResourceData data;
-        [SerializeField] private ResourceType type;
+        [SerializeField] private ResourceType type = new ResourceType();
         [SerializeField] private int price;
+        /// <summary>
+        /// Units that the resource stands for, e.g. the children that a feed makes.
+        /// </summary>
+        [SerializeField] private int amount;
 
         private Transform _transform;
         private Model.Resource.ResourceConfigData _data;
@@ -17,6 +21,8 @@ namespace PetsMarket.Resources
         public Transform Transform => _transform;
         public ResourceType Type => type;
         public int Price => price;
+        public int Amount => amount;
+        public Material Material => GetComponentInChildren<Renderer>().material;
 
         public event Action PickUp;
 
@@ -66,7 +72,7 @@ namespace PetsMarket.Resources
         {
             // Default scale
             _transform.localScale = Vector3.one;
-            var contactSlot = placePoint.Center;
+            var contactSlot = placePoint.Position;
             contactSlot.y = _transform.position.y;
 
             // Scatter scales with the target's distance from the world origin, e.g. center
@@ -110,6 +116,44 @@ namespace PetsMarket.Resources
             clone.name = name;
             return clone;
         }
+        /// <summary>
+        /// Clones this resource under the parent, named like it.
+        /// </summary>
+        public Resource Instantiate(Transform parent)
+        {
+            var clone = Instantiate(this, parent);
+            clone.name = name;
+            return clone;
+        }
+
+        public void Init(ResourceType type)
+        {
+            this.type = type;
+        }
+
+        /// <summary>
+        /// Shows the resource at the given place in its parent's space.
+        /// </summary>
+        public void Put(Vector3 localPosition, Quaternion localRotation)
+        {
+            _transform.localPosition = localPosition;
+            _transform.localRotation = localRotation;
+            gameObject.SetActive(true);
+        }
+
+        public void PickupInteraction()
+        {
+            PickUp?.Invoke();
+        }
+
+        /// <summary>
+        /// A dropped resource is used up where it lands.
+        /// </summary>
+        public void DropInteraction()
+        {
+            Destroy();
+        }
+
         public ResourceData GetData()
         {
             return data;

@@ -13,6 +13,14 @@ namespace PetsMarket.Resources
         public int price;
 
         /// <summary>
+        /// A new resource made from this data, or null when its type has no prefab.
+        /// </summary>
+        public Resource GetReadyResource()
+        {
+            return Resource.Construct(this);
+        }
+
+        /// <summary>
         /// Looks up the prefab for the stored type each time; null when the type has no configured
         /// prefab.
         /// </summary>

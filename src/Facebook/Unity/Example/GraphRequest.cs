@@ -18,6 +18,15 @@ namespace Facebook.Unity.Example
 			GUILayout.BeginHorizontal();
 			GUILayout.Box(this.profilePic, GUILayout.Width(128), GUILayout.Height(128));
 			GUILayout.BeginVertical();
+			if (this.Button("Get profile photo"))
+			{
+				FB.API("/me/picture", HttpMethod.GET, this.ProfilePhotoCallback);
+			}
+
+			if (this.Button("Take screenshot"))
+			{
+				this.StartCoroutine(this.TakeScreenshot());
+			}
 			GUILayout.EndVertical();
 			GUILayout.EndHorizontal();
 		}

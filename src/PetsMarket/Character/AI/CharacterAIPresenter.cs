@@ -1,8 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using PetsMarket.Building;
 using PetsMarket.Character.PluggableAI;
-using PetsMarket.Inventory;
+using PetsMarket.InteractivePlace;
 using PetsMarket.Model;
 using PetsMarket.Model.Character;
 using PetsMarket.Resources;
@@ -15,10 +16,13 @@ using State = PetsMarket.Character.PluggableAI.State;
 namespace PetsMarket.Character.AI
 {
 	[RequireComponent(typeof(CharacterAIStateController))]
-    public class CharacterAIPresenter : CharacterPresenter, IShopper
+    public class CharacterAIPresenter : CharacterPresenter, IShopper, IPointSetupable
     {
         [SerializeField] 
         private CustomerTasks shoppingTasks;
+
+        [SerializeField]
+        private ThoughtBubble thoughtBubble;
         
         private CharacterAIStateController _stateController;
         private NavMeshAgent _agent;
@@ -28,7 +32,15 @@ namespace PetsMarket.Character.AI
         private bool canMove;
         private bool _inQueue;
         private bool took = false;
-        public int ResourcesNeeded { get; }
+        private PetCage _petCage;
+        private Point _queuePoint;
+        public int ResourcesNeeded { get; private set; }
+        public Counter counter { get; } = new Counter();
+        public CashRegisterQueueStates CashRegisterQueueState { get; private set; }
+        public PetsMarket.PluggableAI.State<CharacterAIStateController> CurrentState => _stateController.CurrentState;
+        public Vector3 Position => transform.position;
+        public Point mainCashRegisterEnding => InteractivePlacesManager.Instance.cashRegisters[0].facePont;
+        public override bool IsMove => !_agent.isStopped;
         /// <summary>
         /// The resource type comes from the first task in the serialized list, so that list must be
         /// non-empty or this throws.
@@ -50,13 +62,22 @@ namespace PetsMarket.Character.AI
         /// </summary>
         public void Init(CharacterConfigData data, CustomerShoppingTask[] tasks, ResourceType resType)
         {
-            configData = data;
+            _data = data;
             // Init must run before AddRange, because it rebuilds the queue from the serialized
             // list and would discard anything added earlier.
             shoppingTasks.Init();
             shoppingTasks.AddRange(tasks);
             
-            SetConfigData(configData);
+            Init(_data);
+        }
+
+        public override void Init(CharacterConfigData data)
+        {
+            base.Init(data);
+            // The agent stands until the first task sets it going.
+            _agent.isStopped = true;
+            _stateController.Init(data);
+            _stackInventory.Updated += OnInventoryUpdated;
         }
 
 		private new void Start()
@@ -69,22 +90,29 @@ namespace PetsMarket.Character.AI
 		
         void OnEnable()
         {
+            CustomerQueue.Instance.Added += OnAdded;
+            CustomerQueue.Instance.Updated += OnDestinationChanged;
         }
         
         void OnDisable()
         {
+            CustomerQueue.Instance.Added -= OnAdded;
+            CustomerQueue.Instance.Updated -= OnDestinationChanged;
         }
 
         private void TryPerformNextTask()
         {
             _agent.isStopped = false;
             
-            // With no tasks left, the state machine goes to Finish; otherwise Start picks up the
-            // next task.
+            // With no tasks left, the state machine goes to Finish; otherwise the next task is picked
+            // up and Start runs it.
             if (shoppingTasks.RemainingTasks == 0)
                 OnShoppingTasksCompleted();
-            else 
+            else
+            {
+                PerformNextTask();
                 _stateController.TransitionToState(State.Start);
+            }
         }
 		
         private void PerformNextTask()
@@ -97,7 +125,7 @@ namespace PetsMarket.Character.AI
             // Zero means "keep the current amount", so a queue or leave task does not reset a pet
             // task's pending count.
             if(_activeTask.resourcesAmountToTake != 0)
-                resourcesAmountToTake = _activeTask.resourcesAmountToTake;
+                ResourcesNeeded = _activeTask.resourcesAmountToTake;
             
             MoveTo(_activeTask.destination);
             _agent.isStopped = false;
@@ -113,9 +141,22 @@ namespace PetsMarket.Character.AI
             if(_activeTask != null) MoveTo(_activeTask.destination);
         }
 
+        /// <summary>
+        /// A box is the packaging it waited for; anything else is one of the resources it came for,
+        /// and the cage is free again once it has them all.
+        /// </summary>
         public override void Take(Resource resource)
         {
             base.Take(resource);
+            if (resource is PetBoxCage)
+            {
+                counter.takenPackaging = true;
+                thoughtBubble.gameObject.SetActive(false);
+                return;
+            }
+            counter.amountToSell++;
+            if (--ResourcesNeeded == 0 && _petCage != null)
+                _petCage.PresenterTarget = null;
         }
 
         public void OnShoppingTasksCompleted()
@@ -125,6 +166,7 @@ namespace PetsMarket.Character.AI
 
         public void MoveTo(Transform destination)
         {
+            _stateController.SetDestination(destination);
             if (_agent == null)
                 return;
             
@@ -148,6 +190,79 @@ namespace PetsMarket.Character.AI
                 
                 FinishTask();
             }
+        }
+
+        /// <summary>
+        /// A customer still short of what it came for, or waiting in the line with it, stays on its
+        /// task: the agent is left going, so arrival is checked again next frame. One in the line
+        /// with nothing to pay for leaves it.
+        /// </summary>
+        private void FinishTask()
+        {
+            if (ResourcesNeeded > 0 || (inQueue && !StackEmpty))
+            {
+                if (inQueue && _queuePoint != null && _activeTask.destination != _queuePoint)
+                {
+                    _activeTask.destination = _queuePoint;
+                    MoveTo(_queuePoint);
+                }
+                _agent.isStopped = false;
+                return;
+            }
+            if (inQueue)
+            {
+                CustomerQueue.Instance.Remove(this);
+                inQueue = false;
+            }
+            TryPerformNextTask();
+        }
+
+        /// <summary>
+        /// The customer's place in the line; it walks there when the line next moves.
+        /// </summary>
+        public void SetQueuePoint(Point point)
+        {
+            _queuePoint = point;
+            firstInQueue = point == CustomerQueue.Instance.GetFirstOccupiedPoint();
+            if (inQueue)
+                _activeTask.destination = point;
+        }
+
+        /// <summary>
+        /// Sends the customer on from the line to its next task.
+        /// </summary>
+        public void SetNewPoint()
+        {
+            inQueue = false;
+            firstInQueue = false;
+            _queuePoint = null;
+            TryPerformNextTask();
+        }
+
+        public void SetPetCage(PetCage cage)
+        {
+            _petCage = cage;
+            cage.PresenterTarget = this;
+        }
+
+        /// <summary>
+        /// A point of its own at the position, for the customer to face.
+        /// </summary>
+        public Point GetFacePoint(Vector3 position)
+        {
+            Point facePoint = new GameObject("FacePoint").AddComponent<Point>();
+            facePoint.transform.position = position;
+            return facePoint;
+        }
+
+        public void SetCashRegisterQueueState(CashRegisterQueueStates state)
+        {
+            CashRegisterQueueState = state;
+        }
+
+        public override void Waiting()
+        {
+            thoughtBubble.gameObject.SetActive(true);
         }
 
         private bool DestinationReached()
@@ -174,7 +289,7 @@ namespace PetsMarket.Character.AI
             }
         }
 		
-		public override bool Compatible(ResourceType inputType) => configData.resourceType == inputType;
+		public override bool Compatible(ResourceType inputType) => ResourceType.Compare(_data.resourceType, inputType);
 
 		public override void OnPaymentStarted()
 		{
@@ -192,7 +307,7 @@ namespace PetsMarket.Character.AI
 			// Index 0 of the default last tasks is the cash-register queue and index 1 is the
 			// exit, so a customer who still needs pets goes to the queue and one who needs none
 			// leaves.
-			Transform destination = resourcesAmountToTake == 0
+			Transform destination = ResourcesNeeded == 0
 				? CustomerTaskManager.Instance.GetDefaultLastTasks(this)[1].destination
 				: CustomerTaskManager.Instance.GetDefaultLastTasks(this)[0].destination;
 			
@@ -220,7 +335,7 @@ namespace PetsMarket.Character.AI
 		{
 			// Only the first customer in the queue can take; everyone else behind them is refused.
 			if (inQueue && firstInQueue == false) return false;
-			return _activeTask.resourceType == type && resourcesAmountToTake > 0;
+			return ResourceType.Compare(_activeTask.resourceType, type) && ResourcesNeeded > 0;
 		}
     }
 }

@@ -1,11 +1,12 @@
 using System;
 using System.Collections;
+using PetsMarket.Model;
 using PetsMarket.Model.Resource;
 using UnityEngine;
 
 namespace PetsMarket.Character.AI
 {
-	public class ChildPet : MonoBehaviour
+	public class ChildPet : MonoBehaviour, InteractivePlace.InteractivePlace
 	{
 		/// <summary>
 		/// Stays null until OnPutInCage runs, so OnTookFromCage before that fails in
@@ -60,6 +61,21 @@ namespace PetsMarket.Character.AI
 			}
 		}
 		
+        /// <summary>
+        /// The cage's trigger puts the pet in its cage, handing it the cage config and its animator.
+        /// </summary>
+        public void EnterToPointArea(Transform point, Collider movementArea)
+        {
+	        _data = ConfigDataSO<PetCageConfigData>.Instance.Data;
+	        _animationSystem = new AnimalAnimationSystem(GetComponent<Animator>());
+	        OnPutInCage(movementArea);
+        }
+
+        public void ExitFromPointArea(Transform point)
+        {
+	        OnTookFromCage();
+        }
+
         public void OnTookFromCage()
         {
 	        inCage = false;
@@ -74,14 +90,14 @@ namespace PetsMarket.Character.AI
 	        // Height is taken from the pet, because RandomPointInBounds leaves y at 0.
 	        destination.y = transform.position.y;
 
-	        _animationSystem.PlayMovementAnimations();
+	        _animationSystem.Move();
 	        
 	        StartCoroutine(MoveTo(destination, OnDestinationReached));
         }
 
         private void OnDestinationReached()
         {
-	        _animationSystem.StopMovementAnimations();
+	        _animationSystem.Stop();
 	        // Each arrival pauses 2 seconds, then picks a new point, so the pet wanders without
 	        // end.
 	        Invoke(nameof(MoveToRandomPoint), 2f);

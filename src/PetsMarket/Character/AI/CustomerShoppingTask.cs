@@ -1,6 +1,5 @@
 using PetsMarket.Model;
 using PetsMarket.Character;
-using PetsMarket.Goods;
 using PetsMarket.Utility;
 using UnityEngine;
 

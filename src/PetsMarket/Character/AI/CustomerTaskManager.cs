@@ -3,7 +3,6 @@ using PetsMarket.InteractivePlace;
 using PetsMarket.Model;
 using PetsMarket.Utility;
 using System.Collections.Generic;
-using PetsMarket.Goods;
 using UnityEngine;
 
 namespace PetsMarket.Character.AI
@@ -23,7 +22,7 @@ namespace PetsMarket.Character.AI
 
 		public bool PossibleToCreateTask()
 		{
-			return CashRegisterQueue.Instance.IsFull == false;
+			return CustomerQueue.Instance.IsFull == false;
 		}
 		
 		public CustomerShoppingTask[] GetShoppingTasks(CharacterAIPresenter presenter)
@@ -43,7 +42,7 @@ namespace PetsMarket.Character.AI
 		{
 			List<IDestination> availableDestinations = new List<IDestination>();
 			
-			foreach (var building in MarketPlace.Instance.Buildings)
+			foreach (var building in InteractivePlacesManager.Instance.Buildings)
 			{
 				// Only the first building with a free cage is used, and that cage is bound to this
 				// customer before the task is built.
@@ -83,10 +82,10 @@ namespace PetsMarket.Character.AI
 			
 			if (presenter.inQueue == false)
 			{
-				point = CashRegisterQueue.Instance.GetFirstOccupiedPoint();
-				// If the first queue point is unoccupied, the customer goes straight to it;
-				// otherwise they are added to the queue and get the returned point.
-				destination = (point.occupier == null) ? point : CashRegisterQueue.Instance.Add(presenter);
+				point = CustomerQueue.Instance.GetFirstOccupiedPoint();
+				// Every customer joins the line: the first gets the front point, the others the
+				// place behind the last customer.
+				destination = CustomerQueue.Instance.Add(presenter);
 				
 				// firstInQueue is set only when the free front point was chosen, which is what
 				// lets CanTake allow the purchase.
@@ -94,7 +93,7 @@ namespace PetsMarket.Character.AI
 					presenter.firstInQueue = true;
 			}
 			else
-				destination = CashRegisterQueue.Instance.GetNextPointForNextInQueue(presenter.Position);
+				destination = CustomerQueue.Instance.GetNextPointForNextInQueue(presenter.Position);
 			
 			return new CustomerShoppingTask((Point) destination, presenter.mainCashRegisterEnding) { 
 				Name = "Queue", customTask = character => ((CharacterAIPresenter) character).inQueue = true
@@ -103,7 +102,7 @@ namespace PetsMarket.Character.AI
 
 		private CustomerShoppingTask GetLeaveMarketTask()
 		{
-			IDestination destination = MarketPlace.Instance.markerPlaceEntrance;
+			IDestination destination = InteractivePlacesManager.Instance.marketExitPoint;
 			return new CustomerShoppingTask((Point) destination, destination.FacePoint);
 		}
 	}

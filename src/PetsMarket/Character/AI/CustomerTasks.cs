@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PetsMarket.Utility;
 
 namespace PetsMarket.Character.AI
@@ -65,6 +66,11 @@ namespace PetsMarket.Character.AI
             var temp = new Queue<CustomerShoppingTask>();
             temp.Enqueue(queueTask);
             _tasks = Concat(temp);
+        }
+
+        private Queue<CustomerShoppingTask> Concat(Queue<CustomerShoppingTask> tasks)
+        {
+            return new Queue<CustomerShoppingTask>(_tasks.Concat(tasks));
         }
     }
 }

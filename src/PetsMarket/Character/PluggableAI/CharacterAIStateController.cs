@@ -44,6 +44,9 @@ namespace PetsMarket.Character.PluggableAI
 
         private void Awake()
         {
+            _agent = GetComponent<NavMeshAgent>();
+            _animationSystem = new CharacterAnimationSystem(GetComponent<Animator>());
+            _transform = transform;
         }
 
         /// <summary>

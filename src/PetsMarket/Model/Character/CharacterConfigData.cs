@@ -28,7 +28,16 @@ namespace PetsMarket.Model.Character
         public PlayerConfigData player;
         public  WorkerConfigData worker;
         public CustomerConfigData customer;
+        [Space]
+        public ResourceType resourceType;
 
         #endregion
+
+        public float MoveSpeed => movementSpeedMax;
+
+        /// <summary>
+        /// Degrees, used both as the agent's angular speed and as FaceTo's step.
+        /// </summary>
+        public float TurnSpeed => rotationSmooth;
     }
 }

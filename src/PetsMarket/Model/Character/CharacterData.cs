@@ -9,6 +9,14 @@ namespace PetsMarket.Model.Character
     /// These subclasses add no fields; they exist so each character kind gets its own serialized
     /// config type.
     /// </summary>
+    /// <summary>
+    /// The common base of the per-role character settings.
+    /// </summary>
+    [Serializable]
+    public class CharacterData
+    {
+    }
+
     [Serializable]
     public class PlayerConfigData : CharacterData
     {

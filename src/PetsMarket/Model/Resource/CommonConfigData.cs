@@ -31,6 +31,17 @@ namespace PetsMarket.Model.Resource
         [SerializeField] private string cashRegisterMoneyEmittingRateDescription;
         public float cashRegisterMoneyEmittingRate;
 
+        [Space]
+        public int slotsNumber;
+
         #endregion
+
+        public int SlotsNumber => slotsNumber;
+
+        public float TimeToGetOrGiveResource => loadingAndUnloadingRate;
+
+        public float CollectingCooldown => loadingAndUnloadingRate;
+
+        public float CooldownInSeconds => cashRegisterMoneyEmittingRate;
     }
 }

@@ -23,5 +23,7 @@ namespace PetsMarket.Model.Resource
         public  float rotationSeed; 
 
         #endregion
+
+        public float speed => movementSeed;
     }
 }

@@ -30,6 +30,11 @@ namespace PetsMarket.Model.Resource
         [Space]
         public Resources resources;
 
+        [Space]
+        public float radiusRandomityPercentage;
+
         #endregion
+
+        public float RadiusRandomityPercentage => radiusRandomityPercentage;
     }
 }

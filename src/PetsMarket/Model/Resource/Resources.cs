@@ -28,9 +28,11 @@ namespace PetsMarket.Model.Resource
             // Money ignores the pet field; every other type is resolved by pet alone.
             if (type.type == ResourceType.Type.Money) return moneyPack;
 
-            // Reptile prefabs are never returned here, and unlisted pets give null.
-            switch (type.pet)
+            // Unlisted pets give null.
+            switch (type.pet.Breed)
             {
+                case PetType.IguanaChild: return iguanaChild;
+                case PetType.TurtleChild: return turtleChild;
                 case PetType.PersianCat: return persianChild;
                 case PetType.SiameseCat: return siameseChild;
                 case PetType.TigerCat: return tigerChild;
