@@ -28,14 +28,17 @@ namespace PetsMarket.Example
         public InteractiveArea CashierArea;
         public Purchase Spot;
         public Text MoneyText, SpotPriceText;
-        public Resource Feed, Box;
+        public Resource Feed, Box, Kitten, MoneyPack;
+        public PetFactory Factory;
+        public CharacterAIPresenter CustomerPrefab;
+        public CustomerSpawner Spawner;
 
         public Market(int customersMax, int spotPrice)
         {
             Transform prefabs = Make("Prefabs", null, Vector3.zero).transform;
             prefabs.gameObject.SetActive(false);
-            Resource moneyPack = ResourceTemplate("MoneyPack", prefabs, Type(ResourceType.Type.Money), 2, 1);
-            Resource kitten = ResourceTemplate("Kitten", prefabs, Pet(PetType.CatSubtype.Persian), 10, 0);
+            Resource moneyPack = MoneyPack = ResourceTemplate("MoneyPack", prefabs, Type(ResourceType.Type.Money), 2, 1);
+            Resource kitten = Kitten = ResourceTemplate("Kitten", prefabs, Pet(PetType.CatSubtype.Persian), 10, 0);
             ResourceType feedType = Type(ResourceType.Type.Feed, FeedType.Cat);
             Feed = ResourceTemplate("CatFeed", prefabs, feedType, 1, 3);
             Box = ResourceTemplate("PetBox", prefabs, Type(ResourceType.Type.Any), 0, 0);
@@ -44,7 +47,7 @@ namespace PetsMarket.Example
             parentPet.gameObject.AddComponent<Animator>();
             Add<Image>("SaturationBar", parentPet.transform, Vector3.up);
             Set(parentPet, "type", new PetType { type = PetType.Type.Cat, catSubtype = PetType.CatSubtype.Persian });
-            CharacterAIPresenter customer = Customer(prefabs);
+            CharacterAIPresenter customer = CustomerPrefab = Customer(prefabs);
 
             Root = Make("Market", null, Vector3.zero);
             Root.SetActive(false);
@@ -64,7 +67,7 @@ namespace PetsMarket.Example
             List<PersonType> none = new List<PersonType>();
 
             // The factory: feed shelf, feed storage, child storage, and the parent pet's place.
-            PetFactory factory = Add<PetFactory>("CatFactory", root, new Vector3(-10f, 0f, 0f));
+            PetFactory factory = Factory = Add<PetFactory>("CatFactory", root, new Vector3(-10f, 0f, 0f));
             FeedShelf = Storage("FeedShelf", root, new Vector3(-16f, 0f, 0f), ResourceStorage.StorageType.Distribution, feedType, 6, players, none);
             FeedStorage = Storage("FeedStorage", factory.transform, new Vector3(-12f, 0f, 4f), ResourceStorage.StorageType.Collection, feedType, 3, players, none);
             ChildStorage = Storage("ChildStorage", factory.transform, new Vector3(-8f, 0f, 4f), ResourceStorage.StorageType.Distribution, ResourceType.Pet, 6, players, none);
@@ -92,13 +95,8 @@ namespace PetsMarket.Example
             Set(Cage, "petFactoryPurchases", new List<Purchase>());
             Set(Cage, "resourceStorage", CageStorage);
             Set(Add<PetCageBuilding>("PetShop", root, new Vector3(0f, 0f, -8f)), "cages", new List<PetCage> { Cage });
-            Spot = Add<Purchase>("CageExtension", root, new Vector3(-6f, 0f, 8f));
-            Box(Spot.gameObject, 1.5f, true);
-            SpotPriceText = Add<Text>("Price", Spot.transform, new Vector3(-6f, 1f, 8f));
-            Set(Spot, "instanceID", 1);
-            Set(Spot, "price", spotPrice);
-            Set(Spot, "vfx", Add<ParticleSystem>("BoughtEffect", Spot.transform, new Vector3(-6f, 0f, 8f)));
-            Set(Spot, "textPrice", SpotPriceText);
+            Spot = Spot("CageExtension", root, new Vector3(-6f, 0f, 8f), 1, spotPrice);
+            SpotPriceText = (Text) Get(Spot, "textPrice");
             Set(CageStorage, "dependentPurchases", new List<Purchase> { Spot });
 
             // The cash register: its line, its two areas, the packing, the boxes and the money.
@@ -133,7 +131,7 @@ namespace PetsMarket.Example
             Set(Add<ResourceManager>("SupermarketController", root, Vector3.zero), "cashRegister", MoneyStorage);
 
             // Customers come in at the entrance and leave by the exit.
-            CustomerSpawner spawner = Add<CustomerSpawner>("Entrance", root, new Vector3(-2f, 0f, -16f));
+            CustomerSpawner spawner = Spawner = Add<CustomerSpawner>("Entrance", root, new Vector3(-2f, 0f, -16f));
             Set(spawner, "characterAIPresenters", new[] { customer });
             Set(spawner, "spawnRate", 15f);
             Set(spawner, "customersMaxAmount", customersMax);

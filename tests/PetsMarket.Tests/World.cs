@@ -34,5 +34,18 @@ namespace PetsMarket.Tests
                 Application.RunFrame(0.1f);
             }
         }
+
+        /// <summary>
+        /// Runs frames until the condition holds, failing after that many seconds.
+        /// </summary>
+        protected static void RunUntil(Func<bool> condition, float seconds)
+        {
+            float end = Time.time + seconds;
+            while (!condition())
+            {
+                Assert.True(Time.time < end, "timed out");
+                Application.RunFrame(0.1f);
+            }
+        }
     }
 }

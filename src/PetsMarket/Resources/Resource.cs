@@ -22,7 +22,7 @@ namespace PetsMarket.Resources
         public ResourceType Type => type;
         public int Price => price;
         public int Amount => amount;
-        public Material Material => GetComponentInChildren<Renderer>().material;
+        public Material Material => GetComponent<Renderer>().material;
 
         public event Action PickUp;
 

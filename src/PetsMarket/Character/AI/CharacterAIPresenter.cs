@@ -105,13 +105,13 @@ namespace PetsMarket.Character.AI
             _agent.isStopped = false;
             
             // With no tasks left, the state machine goes to Finish; otherwise the next task is picked
-            // up and Start runs it.
+            // up and Start runs it, or Upset for a customer going to the line with nothing to buy.
             if (shoppingTasks.RemainingTasks == 0)
                 OnShoppingTasksCompleted();
             else
             {
                 PerformNextTask();
-                _stateController.TransitionToState(State.Start);
+                _stateController.TransitionToState(inQueue && StackEmpty ? State.Upset : State.Start);
             }
         }
 		
@@ -335,7 +335,7 @@ namespace PetsMarket.Character.AI
 		{
 			// Only the first customer in the queue can take; everyone else behind them is refused.
 			if (inQueue && firstInQueue == false) return false;
-			return ResourceType.Compare(_activeTask.resourceType, type) && ResourcesNeeded > 0;
+			return ResourcesNeeded > 0 && ResourceType.Compare(_activeTask.resourceType, type);
 		}
     }
 }
