@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using PetsMarket.Building;
 using PetsMarket.Character.PluggableAI;
 using PetsMarket.InteractivePlace;
@@ -246,13 +247,11 @@ namespace PetsMarket.Character.AI
         }
 
         /// <summary>
-        /// A point of its own at the position, for the customer to face.
+        /// The point nearest the position, for the customer to face.
         /// </summary>
         public Point GetFacePoint(Vector3 position)
         {
-            Point facePoint = new GameObject("FacePoint").AddComponent<Point>();
-            facePoint.transform.position = position;
-            return facePoint;
+            return FindObjectsOfType<Point>().OrderBy(point => Vector3.Distance(point.Position, position)).First();
         }
 
         public void SetCashRegisterQueueState(CashRegisterQueueStates state)
