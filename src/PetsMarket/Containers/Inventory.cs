@@ -250,8 +250,7 @@ namespace PetsMarket.Containers
 			}
 			Point slot = NextSlotPoint;
 			Register(resource, slot);
-			resource.transform.SetParent(slot.transform, false);
-			resource.transform.localPosition = Vector3.zero;
+			Seat(resource, slot);
 			resource.gameObject.SetActive(true);
 			_ready.Add(resource);
 			OnAdded(resource);
@@ -285,8 +284,7 @@ namespace PetsMarket.Containers
 			foreach (Resource resource in _resources)
 			{
 				_slotOf[resource] = NextSlotPoint;
-				resource.transform.SetParent(_slotOf[resource].transform, false);
-				resource.transform.localPosition = Vector3.zero;
+				Seat(resource, _slotOf[resource]);
 			}
 		}
 
@@ -308,8 +306,7 @@ namespace PetsMarket.Containers
 		{
 			for (Resource resource = GetResource(); resource != null && taker.CanTake(resource.Type); resource = GetResource())
 			{
-				Remove(resource);
-				taker.Take(resource);
+				HandOver(resource, taker);
 			}
 		}
 
@@ -323,8 +320,7 @@ namespace PetsMarket.Containers
 			if (_cooldown <= 0f && resource != null && taker.CanTake(resource.Type))
 			{
 				_cooldown = _timeToGetOrGiveResource;
-				Remove(resource);
-				taker.Take(resource);
+				HandOver(resource, taker);
 			}
 		}
 
@@ -347,8 +343,7 @@ namespace PetsMarket.Containers
 			}
 			else if (resource != null && resInteractable.CanTake(resource.Type))
 			{
-				Remove(resource);
-				resInteractable.Take(resource);
+				HandOver(resource, resInteractable);
 			}
 			distributed?.Invoke();
 		}
@@ -399,6 +394,18 @@ namespace PetsMarket.Containers
 			});
 			OnAdded(resource);
 			return true;
+		}
+
+		private static void Seat(Resource resource, Point slot)
+		{
+			resource.transform.SetParent(slot.transform, false);
+			resource.transform.localPosition = Vector3.zero;
+		}
+
+		private void HandOver(Resource resource, IResourceInteractable taker)
+		{
+			Remove(resource);
+			taker.Take(resource);
 		}
 
 		private void Register(Resource resource, Point slot)

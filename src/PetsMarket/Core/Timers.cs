@@ -12,7 +12,13 @@ namespace PetsMarket.Core
     {
         private readonly List<IUpdatable> _updatables = new List<IUpdatable>();
 
-        private readonly List<KeyValuePair<float, Action>> _actions = new List<KeyValuePair<float, Action>>();
+        private class TimedAction
+        {
+            public float Left;
+            public Action Action;
+        }
+
+        private readonly List<TimedAction> _actions = new List<TimedAction>();
 
         public void Add(IUpdatable updatable)
         {
@@ -31,7 +37,7 @@ namespace PetsMarket.Core
 
         public void Add(float seconds, Action action)
         {
-            _actions.Add(new KeyValuePair<float, Action>(seconds, action));
+            _actions.Add(new TimedAction { Left = seconds, Action = action });
         }
 
         public void Tick()
@@ -41,21 +47,10 @@ namespace PetsMarket.Core
             {
                 updatable.UpdateLocal(deltaTime);
             }
-            var due = new List<Action>();
-            for (int i = _actions.Count - 1; i >= 0; i--)
-            {
-                float left = _actions[i].Key - deltaTime;
-                if (left <= 0f)
-                {
-                    due.Insert(0, _actions[i].Value);
-                    _actions.RemoveAt(i);
-                }
-                else
-                {
-                    _actions[i] = new KeyValuePair<float, Action>(left, _actions[i].Value);
-                }
-            }
-            due.ForEach(action => action());
+            _actions.ForEach(timed => timed.Left -= deltaTime);
+            List<TimedAction> due = _actions.FindAll(timed => timed.Left <= 0f);
+            _actions.RemoveAll(due.Contains);
+            due.ForEach(timed => timed.Action());
         }
     }
 }

@@ -114,18 +114,19 @@ namespace PetsMarket.InteractivePlace
         /// </summary>
         private void Update()
         {
-            _customerPresent = cor != null && _customerInteractiveArea.Peek() != null;
+            IResourceInteractable customer = _customerInteractiveArea.Peek();
+            _customerPresent = cor != null && customer != null;
             _cashierPresent = _cashierInteractiveArea.Peek() != null;
             if (!_customerPresent || !_cashierPresent)
             {
                 return;
             }
-            Counter counter = _customerInteractiveArea.Peek().ResPointSetup.GetComponent<IPointSetupable>()?.counter;
+            Counter counter = customer.ResPointSetup.GetComponent<IPointSetupable>()?.counter;
             if (counter != null && counter.amountToSell > 0 && !counter.takenPackaging)
             {
                 resourcePackaging.PreparePetBoxCage(null);
                 resourcePackaging.PreparePetBoxCageToGive();
-                resourcePackaging.GivePackedTo(_customerInteractiveArea.Peek());
+                resourcePackaging.GivePackedTo(customer);
             }
         }
 
