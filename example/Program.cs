@@ -35,7 +35,7 @@ namespace PetsMarket.Example
             var walk = new Queue<(Vector3 place, float until)>(new[]
             {
                 (new Vector3(-16f, 0f, 0f), 2f), (new Vector3(-12f, 0f, 4f), 4f), (new Vector3(-8f, 0f, 8f), 9f), (new Vector3(-8f, 0f, 4f), 10f),
-                (new Vector3(0f, 0f, -6f), 0f), (new Vector3(0f, 0f, -2.5f), 0f), (new Vector3(0f, 0f, -6f), 0f), (new Vector3(0f, 0f, -2.5f), 0f), (new Vector3(0f, 0f, -6f), 0f), (new Vector3(0f, 0f, -2.5f), 0f),
+                (new Vector3(0f, 0f, -6f), 15f),
                 (new Vector3(4f, 0f, 8f), 0f), (new Vector3(11f, 0f, 8f), 0f), (new Vector3(11f, 0f, 0f), seconds - 12f), (new Vector3(8f, 0f, 4f), seconds - 8f), (new Vector3(-6f, 0f, 8f), seconds)
             });
             var watch = new Watch(market);

@@ -15,9 +15,10 @@ namespace PetsMarket.Tests
         private Market _market;
 
         /// <summary>
-        /// A market whose cage holds a kitten, with the player at the cash register as cashier.
+        /// A market whose cage holds a kitten unless it is to start empty, with the player at the
+        /// cash register as cashier.
         /// </summary>
-        private void Open(int customersMax, bool cageLocked = false)
+        private void Open(int customersMax, bool cageLocked = false, bool cageEmpty = false)
         {
             _market = new Market(customersMax, 3);
             Set(_market.Spawner, "spawnRate", 1f);
@@ -27,7 +28,10 @@ namespace PetsMarket.Tests
                 Set(_market.Cage, "petFactoryPurchases", new List<Purchase> { Spot("Factory", _market.Root.transform, new Vector3(-20f, 0f, -20f), 9, 5) });
             }
             _market.Open();
-            _market.CageStorage.PutResourceImmediately(Object.Instantiate(_market.Kitten));
+            if (!cageEmpty)
+            {
+                _market.CageStorage.PutResourceImmediately(Object.Instantiate(_market.Kitten));
+            }
         }
 
         private CharacterAIPresenter NextCustomer()
@@ -63,6 +67,25 @@ namespace PetsMarket.Tests
 
             Assert.True(paid);
             Assert.True(Vector3.Distance(last, InteractivePlace.InteractivePlacesManager.Instance.marketExitPoint.Position) < 1.5f);
+        }
+
+        [Fact]
+        public void CustomerWaitingAtAnEmptyCageGetsTheKittenThePlayerBringsLater()
+        {
+            Open(1, cageEmpty: true);
+            CharacterAIPresenter customer = NextCustomer();
+            bool paid = false;
+            customer.ResourceInteraction += _ => paid = true;
+            RunUntil(() => Vector3.Distance(customer.transform.position, _market.Cage.Position) < 2f, 10f);
+            Run(3f);
+
+            _market.Player.Take(Object.Instantiate(_market.Kitten));
+            _market.Player.transform.position = _market.Cage.Position;
+            RunUntil(() => customer.counter.amountToSell == 1, 3f);
+            _market.Player.transform.position = _market.CashierArea.transform.position;
+            RunUntilGone(customer, 20f);
+
+            Assert.True(paid);
         }
 
         [Fact]

@@ -58,27 +58,29 @@ namespace PetsMarket.Tests
         }
 
         [Fact]
-        public void CollectionStorageTakesWhatFitsAndGivesBackToEmptyHands()
+        public void EmptyCollectionStorageTakesWhatFitsFromThePlayerStandingInItAndGivesNoneBack()
         {
-            ResourceStorage storage = Build(ResourceStorage.StorageType.Collection, 6);
+            ResourceStorage storage = Build(ResourceStorage.StorageType.Collection, 2, saveAndLoad: true);
             int took = 0;
             storage.Took += () => took++;
             Run(0.1f);
-            _player.Take(NewKitten());
+            for (int i = 0; i < 3; i++)
+            {
+                _player.Take(NewKitten());
+            }
             Run(1.1f);
 
             _player.transform.position = Vector3.zero;
-            Run(1.1f);
-            Assert.Equal(1, storage.View.Count);
-            Assert.Equal(1, took);
-            Assert.True(_player.StackEmpty);
+            Run(3f);
+            Assert.Equal(2, storage.View.Count);
+            Assert.Equal(2, took);
+            Assert.Equal(1, _player.View.Count);
 
-            _player.transform.position = new Vector3(10f, 0f, 0f);
+            Application.ResetWorld();
+            storage = Build(ResourceStorage.StorageType.Collection, 2, saveAndLoad: true);
             Run(0.1f);
-            _player.transform.position = Vector3.zero;
-            Run(0.1f);
-            Assert.Equal(0, storage.View.Count);
-            Assert.False(_player.StackEmpty);
+            Assert.Equal(2, storage.View.Count);
+            Assert.True(ResourceType.Compare(storage.GetResource().Type, Pet(PetType.CatSubtype.Persian)));
         }
 
         [Fact]
@@ -101,22 +103,6 @@ namespace PetsMarket.Tests
 
             Assert.Contains("Storage Storage is full!", log.ToString());
             Assert.Equal(2, storage.View.Count);
-        }
-
-        [Fact]
-        public void SavedStorageHasItsResourcesAgainInTheNextStart()
-        {
-            ResourceStorage storage = Build(ResourceStorage.StorageType.Distribution, 6, saveAndLoad: true);
-            storage.PutResourceImmediately(NewKitten());
-            storage.PutResourceImmediately(NewKitten());
-            Run(0.1f);
-
-            Application.ResetWorld();
-            storage = Build(ResourceStorage.StorageType.Distribution, 6, saveAndLoad: true);
-            Run(0.1f);
-
-            Assert.Equal(2, storage.View.Count);
-            Assert.True(ResourceType.Compare(storage.GetResource().Type, Pet(PetType.CatSubtype.Persian)));
         }
 
         [Fact]

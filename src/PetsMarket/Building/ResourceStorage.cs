@@ -237,7 +237,7 @@ namespace PetsMarket.Building
         }
 
         /// <summary>
-        /// Saved slots are refilled first so the count check below sees restored resources.
+        /// Saved slots are refilled first, then queue handling starts whatever the storage holds.
         /// </summary>
         private void Start()
         {
@@ -252,22 +252,18 @@ namespace PetsMarket.Building
                     }
                 }
             }
-            // Queue handling only starts when the storage already holds something.
-            if (_inventory.Count > 0)
+            Stop();
+            // Distribution storages serve only the player; Collection and All also poll the
+            // queue and customers.
+            if (storageType != StorageType.Distribution)
             {
-                Stop();
-                // Distribution storages serve only the player; Collection and All also poll the
-                // queue and customers.
-                if (storageType != StorageType.Distribution)
-                {
-                    StartCoroutine(HandleQueueColliders());
-                    HandlePlayer();
-                    HandleCustomers();
-                }
-                else
-                {
-                    HandlePlayer();
-                }
+                StartCoroutine(HandleQueueColliders());
+                HandlePlayer();
+                HandleCustomers();
+            }
+            else
+            {
+                HandlePlayer();
             }
         }
 
@@ -371,15 +367,21 @@ namespace PetsMarket.Building
             }
         }
 
+        /// <summary>
+        /// The people on the distribution list bring resources in; those on the collection list
+        /// take them.
+        /// </summary>
         private void GiveResource(IResourceInteractable resInteractable)
         {
+            bool bringsIn = accessConfig.distributionPersonType.Contains(resInteractable.PersonType);
+            bool takes = accessConfig.collectionPersonType.Contains(resInteractable.PersonType);
             if (distributionType == Inventory.DistributionType.One)
             {
-                _inventory.Distribute(resInteractable.CollectResource());
+                _inventory.Distribute(resInteractable.CollectResource(), bringsIn, takes);
             }
             else if (distributionType == Inventory.DistributionType.Stack)
             {
-                _inventory.Distribute(resInteractable.CollectResource(), delegate
+                _inventory.Distribute(resInteractable.CollectResource(), bringsIn, takes, delegate
                 {
                     _inventory.ReassignResourcesSlots();
                 });

@@ -324,24 +324,24 @@ namespace PetsMarket.Containers
 			}
 		}
 
-		public void Distribute(IResourceInteractable resInteractable)
+		public void Distribute(IResourceInteractable resInteractable, bool bringsIn, bool takes)
 		{
-			Distribute(resInteractable, null);
+			Distribute(resInteractable, bringsIn, takes, null);
 		}
 
 		/// <summary>
-		/// Takes in one resource that fits from whoever carries one, customers aside, who only buy;
-		/// or else gives it one that it can take. Then runs distributed.
+		/// Takes in one resource that fits from one who brings resources in, or else gives one who
+		/// takes them a resource that it can take. Then runs distributed.
 		/// </summary>
-		public void Distribute(IResourceInteractable resInteractable, Action distributed)
+		public void Distribute(IResourceInteractable resInteractable, bool bringsIn, bool takes, Action distributed)
 		{
 			Resource resource = GetResource();
-			if (!Full && resInteractable.PersonType != PersonType.Customer && resInteractable.CanGive() && Compatible(resInteractable.ResourceType))
+			if (bringsIn && !Full && resInteractable.CanGive() && Compatible(resInteractable.ResourceType))
 			{
 				PutResourceAndMove(resInteractable.Give());
 				Took?.Invoke();
 			}
-			else if (resource != null && resInteractable.CanTake(resource.Type))
+			else if (takes && resource != null && resInteractable.CanTake(resource.Type))
 			{
 				HandOver(resource, resInteractable);
 			}
