@@ -49,8 +49,7 @@ namespace PetsMarket.Character
         /// </summary>
         private IEnumerator StartTimer(float duration, Action action)
         {
-            yield return new WaitForSeconds(duration);
-            action();
+            return RoutineExtensions.WaitFor(duration, action);
         }
     }
 }

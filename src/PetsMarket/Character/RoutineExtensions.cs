@@ -14,7 +14,10 @@ namespace PetsMarket.Character
             return behaviour.StartCoroutine(WaitFor(seconds, action));
         }
 
-        private static IEnumerator WaitFor(float seconds, Action action)
+        /// <summary>
+        /// The routine that waits that many seconds, then runs the action.
+        /// </summary>
+        public static IEnumerator WaitFor(float seconds, Action action)
         {
             yield return new WaitForSeconds(seconds);
             action();

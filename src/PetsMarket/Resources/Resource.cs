@@ -121,8 +121,8 @@ namespace PetsMarket.Resources
         /// </summary>
         public Resource Instantiate(Transform parent)
         {
-            var clone = Instantiate(this, parent);
-            clone.name = name;
+            var clone = Clone();
+            clone.transform.SetParent(parent, false);
             return clone;
         }
 

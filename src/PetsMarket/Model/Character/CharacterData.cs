@@ -6,10 +6,6 @@ using UnityEngine.AI;
 namespace PetsMarket.Model.Character
 {
     /// <summary>
-    /// These subclasses add no fields; they exist so each character kind gets its own serialized
-    /// config type.
-    /// </summary>
-    /// <summary>
     /// The common base of the per-role character settings.
     /// </summary>
     [Serializable]
@@ -17,6 +13,10 @@ namespace PetsMarket.Model.Character
     {
     }
 
+    /// <summary>
+    /// These subclasses add no fields; they exist so each character kind gets its own serialized
+    /// config type.
+    /// </summary>
     [Serializable]
     public class PlayerConfigData : CharacterData
     {
