@@ -112,7 +112,7 @@ namespace PetsMarket.Example
             Box(CashierArea.gameObject, 2f, true);
             Point packingPlace = Add<Point>("PackingPlace", Register.transform, new Vector3(8f, 0f, -1f));
             BoxStorage = Storage("BoxStorage", Register.transform, new Vector3(14f, 0f, -8f), ResourceStorage.StorageType.Distribution, Type(ResourceType.Type.Any), 10, none, none);
-            MoneyStorage = Storage("MoneyStorage", Register.transform, new Vector3(8f, 0f, 4f), ResourceStorage.StorageType.Distribution, ResourceType.Money, 20, players, none);
+            MoneyStorage = Storage("MoneyStorage", Register.transform, new Vector3(8f, 0f, 4f), ResourceStorage.StorageType.Distribution, ResourceType.Money, 30, players, none);
             CashRegisterResourcePackaging packaging = Add<CashRegisterResourcePackaging>("Packaging", Register.transform, new Vector3(8f, 0f, -1f));
             Set(packaging, "petBoxCageHip", BoxStorage);
             Set(packaging, "packingPlace", packingPlace);

@@ -40,15 +40,15 @@ namespace PetsMarket
 			if (flag)
 			{
                 CharacterAIPresenter characterAIPresenter = inputCollider.GetComponent<CharacterAIPresenter>();
-				// Only the customer at the head leaves the line on exit; anyone else only releases
-				// a point they hold.
+				// Only the customer at the head leaves the line on exit; anyone leaving releases
+				// the point they hold.
 				bool flag2 = this.customerLine.Count > 0 && this.customerLine.Peek() == characterAIPresenter;
 				if (flag2)
 				{
 					characterAIPresenter = this.customerLine.Dequeue();
 					characterAIPresenter.SetCashRegisterQueueState(CashRegisterQueueStates.IsMovingInQueue);
 				}
-				else if (characterAIPresenter != null && this.customer_Point.ContainsKey(characterAIPresenter))
+				if (characterAIPresenter != null && this.customer_Point.ContainsKey(characterAIPresenter))
 				{
 					this.takenPoints.Remove(this.customer_Point[characterAIPresenter]);
 					this.customer_Point.Remove(characterAIPresenter);
@@ -58,6 +58,8 @@ namespace PetsMarket
 
         public void Add(CharacterAIPresenter presenter)
         {
+            this.customer_Point[presenter] = this.NextFreePlace;
+            this.takenPoints.Add(this.customer_Point[presenter]);
             this.customerLine.Enqueue(presenter);
         }
 

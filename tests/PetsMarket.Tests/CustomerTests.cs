@@ -137,7 +137,7 @@ namespace PetsMarket.Tests
         }
 
         [Fact]
-        public void OnlyTheHeadOfACagesLineLeavesItWhenWalkingOut()
+        public void CagesLineGivesEachCustomerAPlaceOfItsOwnAndOnlyTheHeadLeavesIt()
         {
             Open(0);
             GameObject line = Make("CageLine", null, new Vector3(30f, 0f, 0f));
@@ -145,14 +145,19 @@ namespace PetsMarket.Tests
             Box(line, 2f, true);
             CustomerCageQueue queue = line.AddComponent<CustomerCageQueue>();
             Set(queue, "pointsContainer", line);
-            Point place = Add<Point>("Place", line.transform, new Vector3(30f, 0f, 0f));
+            Point[] places = new Point[3];
+            for (int i = 0; i < 3; i++)
+            {
+                places[i] = Add<Point>("Place" + i, line.transform, new Vector3(30f, 0f, i));
+            }
             line.SetActive(true);
             CharacterAIPresenter[] customers = new CharacterAIPresenter[2];
             for (int i = 0; i < 2; i++)
             {
                 customers[i] = Object.Instantiate(_market.CustomerPrefab, new Vector3(30f, 0f, 0f), Quaternion.identity);
                 customers[i].tag = "Character";
-                customers[i].Init(ConfigDataSO(), new[] { new CustomerShoppingTask(place) }, Model.ResourceType.Pet);
+                customers[i].Init(ConfigDataSO(), new[] { new CustomerShoppingTask(places[i]) }, Model.ResourceType.Pet);
+                Assert.Same(places[i], queue.NextFreePlace);
                 queue.Add(customers[i]);
             }
             Application.RunFrame(0.1f);
@@ -160,10 +165,12 @@ namespace PetsMarket.Tests
             customers[1].transform.position = new Vector3(40f, 0f, 0f);
             Application.RunFrame(0.1f);
             Assert.Equal(CashRegisterQueueStates.None, customers[1].CashRegisterQueueState);
+            Assert.Same(places[1], queue.NextFreePlace);
 
             customers[0].transform.position = new Vector3(40f, 0f, 0f);
             Application.RunFrame(0.1f);
             Assert.Equal(CashRegisterQueueStates.IsMovingInQueue, customers[0].CashRegisterQueueState);
+            Assert.Same(places[0], queue.NextFreePlace);
         }
 
         private static CharacterConfigData ConfigDataSO() => Model.ConfigDataSO<CharacterConfigData>.Instance.Data;

@@ -65,7 +65,7 @@ namespace PetsMarket.Tests
             }
 
             Assert.InRange(_market.ChildStorage.View.Count, 1, 6);
-            Assert.Contains("ChildStorage is full!", log.ToString());
+            Assert.DoesNotContain("ChildStorage is full!", log.ToString());
         }
 
         [Fact]
@@ -82,7 +82,7 @@ namespace PetsMarket.Tests
         [Fact]
         public void ChildPetLetOutOfItsCageWandersInsideTheCagesArea()
         {
-            Register(new PetCageConfigData { movementSeed = 2f });
+            ConfigDataSO<PetCageConfigData>.Instance.Data.movementSeed = 5f;
             BoxCollider area = Make("MovementArea", null, new Vector3(20f, 0f, 0f)).AddComponent<BoxCollider>();
             area.size = new Vector3(4f, 1f, 4f);
             area.isTrigger = true;

@@ -58,7 +58,7 @@ namespace PetsMarket.Tests
 
             Watch(15f);
             Assert.Equal(_customers.GetRange(0, 2), _paid);
-            Assert.Equal("6$", _market.MoneyText.text);
+            Assert.Equal("16$", _market.MoneyText.text);
         }
 
         [Fact]

@@ -111,9 +111,9 @@ namespace PetsMarket.Tests
             GameObject spots = Make("Spots", null, Vector3.zero);
             spots.SetActive(false);
             Purchase spot = Spot("Spot", spots.transform, new Vector3(0f, 0f, 20f), 5, 1);
-            ResourceStorage storage = Build(ResourceStorage.StorageType.Distribution, 12, dependent: spot);
+            ResourceStorage storage = Build(ResourceStorage.StorageType.Distribution, 32, dependent: spot);
             spots.SetActive(true);
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 30; i++)
             {
                 storage.PutResourceImmediately(NewKitten());
             }
@@ -124,7 +124,7 @@ namespace PetsMarket.Tests
             Assert.False(storage.Full);
             storage.PutResourceImmediately(NewKitten());
             storage.PutResourceImmediately(NewKitten());
-            Assert.Equal(12, storage.View.Count);
+            Assert.Equal(32, storage.View.Count);
         }
     }
 }

@@ -127,13 +127,12 @@ namespace PetsMarket.Building
         /// </summary>
         private void TryMakeChild(Resource resource)
         {
-            // Only checked once before the loop, so a multi-unit resource can still overfill;
-            // PutResourceAndMove then logs and drops the extra children.
+            // Children are made only while the storage has room for them.
             if (childStorage.Full)
             {
                 return;
             }
-            for (int i = 0; i < resource.Amount; i++)
+            for (int i = 0; i < resource.Amount && !childStorage.Full; i++)
             {
                 Resource child = childSample.Clone();
                 PlayCreationalVFXAtPoint(parentPetPlacePoint);

@@ -29,19 +29,6 @@ namespace PetsMarket.Building
         }
 
         /// <summary>
-        /// Takes that many resources out and uses them up; a storage cannot pay out more than it
-        /// holds, so a larger withdrawal is refused.
-        /// </summary>
-        public void Withdraw(int amount)
-        {
-            if (_inventory.Count < amount)
-            {
-                return;
-            }
-            Take(null, amount, null);
-        }
-
-        /// <summary>
         /// Takes up to amount ready resources of the variant's type (any type without a variant)
         /// out of the storage and hands each one to taken, or uses it up when taken is null.
         /// </summary>

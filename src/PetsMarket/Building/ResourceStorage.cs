@@ -144,12 +144,14 @@ namespace PetsMarket.Building
         }
 
         /// <summary>
-        /// Adds the inventory to the timers without a Contains check, so calling Activate twice
-        /// ticks it twice.
+        /// Adds the inventory to the timers unless Init already did, as it does for a saved one.
         /// </summary>
         public void Activate()
         {
-            _timers.Add(_inventory);
+            if (!_timers.Contains(_inventory))
+            {
+                _timers.Add(_inventory);
+            }
             _activated = true;
             OnEnable();
         }
@@ -344,9 +346,9 @@ namespace PetsMarket.Building
                 {
                     HandleStorage(resInteractable, PersonType.Player);
                 });
-                // The visit flag is saved once, only when neither the customer nor the player
-                // interacted during the last 0.1 seconds.
-                if (customerTime < Time.time - 0.1f && playerTime < Time.time - 0.1f && saveAndLoad && !Storage.Progress.StorageWasVisited.SavedValue)
+                // The visit flag is saved once, when the customer or the player interacted during
+                // the last 0.1 seconds.
+                if ((customerTime >= Time.time - 0.1f || playerTime >= Time.time - 0.1f) && saveAndLoad && !Storage.Progress.StorageWasVisited.SavedValue)
                 {
                     Storage.Progress.StorageWasVisited.SavedValue = true;
                     Storage.Progress.StorageWasVisited.Save();

@@ -378,7 +378,6 @@ namespace PetsMarket.Containers
 			Point slot = NextSlotPoint;
 			Register(resource, slot);
 			resource.transform.SetParent(slot.transform);
-			resource.gameObject.SetActive(true);
 			resource.MoveTo(slot, destroyOnSlotDestinationReached, delegate
 			{
 				if (destroyOnSlotDestinationReached)

@@ -178,9 +178,8 @@ namespace PetsMarket.InteractivePlace
 
             yield return new WaitForSecondsRealtime(2f);
 
-            // Withdraws the sold amount plus a fixed 50 from the money store once the customer has
-            // moved on.
-            moneyStorage.Withdraw(amountToSell + 50);
+            // Deposits the sold amount in the money store once the customer has moved on.
+            moneyStorage.Deposite(amountToSell);
 
             yield return new WaitForSecondsRealtime(2f);
 

@@ -44,6 +44,7 @@ namespace PetsMarket.Resources
         #region // Public
         public void SimpleMoveTo(Point placePoint)
         {
+            gameObject.SetActive(true);
             StartCoroutine(PlaceToRoutine(placePoint, false, null, false, true));
         }
         public void MoveTo(Point placePoint)
@@ -56,16 +57,19 @@ namespace PetsMarket.Resources
         }
         public void MoveTo(Point placePoint, bool destroyOnSlotDestinationReached, Action onPointReached)
         {
+            gameObject.SetActive(true);
             StartCoroutine(PlaceToRoutine(placePoint, destroyOnSlotDestinationReached, onPointReached));
         }
         public void MoveTo(Point placePoint, Action onPointReached)
         {
             // These overloads default to destroying the item on arrival, unlike MoveTo(point)
             // which keeps it.
+            gameObject.SetActive(true);
             StartCoroutine(PlaceToRoutine(placePoint, true, onPointReached));
         }
         public void MoveTo(Point placePoint, Action onPointReached, bool assignPlacePointParent)
         {
+            gameObject.SetActive(true);
             StartCoroutine(PlaceToRoutine(placePoint, true, onPointReached, assignPlacePointParent));
         }
         private IEnumerator PlaceToRoutine(Point placePoint, bool destroyOnSlotDestinationReached, Action onPointReached = null, bool assignPlacePointParent = true, bool simpleMove = false)

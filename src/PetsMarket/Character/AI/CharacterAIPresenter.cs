@@ -183,7 +183,7 @@ namespace PetsMarket.Character.AI
         {
             // The isStopped check makes each arrival fire once: after this block stops the agent,
             // it stays stopped until the next MoveTo.
-            if(DestinationReached() && _agent.isStopped == false)
+            if(_activeTask != null && DestinationReached() && _agent.isStopped == false)
             {
                 _agent.destination  = _agent.transform.position;
                 _agent.isStopped    = true;

@@ -128,11 +128,11 @@ namespace PetsMarket.Character.AI
 	        // not re-aim.
 	        Vector3 lookAt = Quaternion.LookRotation(direction, Vector3.up).eulerAngles;
 	        
-	        // Stops within 0.1 units. Each frame moves speed*deltaTime, e.g. 2*0.016 = 0.032, so a
-	        // step far larger than 0.1 could overshoot and never stop.
+	        // Stops within 0.1 units. Each frame moves speed*deltaTime, e.g. 2*0.016 = 0.032, and
+	        // never past the destination.
 	        while (Vector3.Distance(transform.position, destination) > .1f)
 	        {
-		        _rigidbody.MovePosition(transform.position + direction.normalized * (Time.deltaTime * _data.speed));
+		        _rigidbody.MovePosition(Vector3.MoveTowards(transform.position, destination, Time.deltaTime * _data.speed));
 		        transform.rotation = Quaternion.Euler(0f, lookAt.y, 0f);
 
 		        yield return new WaitForEndOfFrame();

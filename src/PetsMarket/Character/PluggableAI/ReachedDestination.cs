@@ -8,8 +8,8 @@ namespace PetsMarket.Character.PluggableAI
     {
         public override bool Decide(CharacterAIStateController controller)
         {
-            // Arrival is within 0.3 units of remaining path distance.
-            return controller.NavMeshAgent.remainingDistance <= 0.3f;
+            // Arrival is within 0.3 units of remaining path distance, once the path is computed.
+            return !controller.NavMeshAgent.pathPending && controller.NavMeshAgent.remainingDistance <= 0.3f;
         }
     }
 }
