@@ -31,7 +31,7 @@ namespace PetsMarket
 			this.points = this.pointsContainer.GetComponentsInChildren<Point>();
 			this.customerLine = new Queue<CharacterAIPresenter>();
 			this.takenPoints = new List<Point>();
-			this.customer_Point = new Dictionary<CharacterAIPresenter, Point>();
+			this.customerPoints = new Dictionary<CharacterAIPresenter, Point>();
 		}
 
 		private void OnTriggerExit(Collider inputCollider)
@@ -48,18 +48,18 @@ namespace PetsMarket
 					characterAIPresenter = this.customerLine.Dequeue();
 					characterAIPresenter.SetCashRegisterQueueState(CashRegisterQueueStates.IsMovingInQueue);
 				}
-				if (characterAIPresenter != null && this.customer_Point.ContainsKey(characterAIPresenter))
+				if (characterAIPresenter != null && this.customerPoints.ContainsKey(characterAIPresenter))
 				{
-					this.takenPoints.Remove(this.customer_Point[characterAIPresenter]);
-					this.customer_Point.Remove(characterAIPresenter);
+					this.takenPoints.Remove(this.customerPoints[characterAIPresenter]);
+					this.customerPoints.Remove(characterAIPresenter);
 				}
 			}
 		}
 
         public void Add(CharacterAIPresenter presenter)
         {
-            this.customer_Point[presenter] = this.NextFreePlace;
-            this.takenPoints.Add(this.customer_Point[presenter]);
+            this.customerPoints[presenter] = this.NextFreePlace;
+            this.takenPoints.Add(this.customerPoints[presenter]);
             this.customerLine.Enqueue(presenter);
         }
 
@@ -71,6 +71,6 @@ namespace PetsMarket
 
         private List<Point> takenPoints;
 
-        private Dictionary<CharacterAIPresenter, Point> customer_Point;
+        private Dictionary<CharacterAIPresenter, Point> customerPoints;
     }
 }

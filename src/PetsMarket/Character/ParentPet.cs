@@ -54,16 +54,16 @@ namespace PetsMarket.Character
 		{
 			switch (type.Breed)
 			{
-				case PetType.IguanaChild: _data = data.iguana; break;
-				case PetType.TurtleChild: _data = data.turtle; break;
+				case PetType.Iguana: _data = data.iguana; break;
+				case PetType.Turtle: _data = data.turtle; break;
 				case PetType.PersianCat: _data = data.persian; break;
 				case PetType.SiameseCat: _data = data.siamese; break;
 				case PetType.TigerCat: _data = data.tiger; break;
-				case PetType.WhiteChild: _data = data.white; break;
-				case PetType.YellowCat: _data = data.yellow; break;
-				case PetType.PuddelCat: _data = data.pudel; break;
-				case PetType.DalmatinCat: _data = data.dalmatian; break;
-				case PetType.MopsCat: _data = data.mops; break;
+				case PetType.WhiteCat: _data = data.white; break;
+				case PetType.YellowDog: _data = data.yellow; break;
+				case PetType.PudelDog: _data = data.pudel; break;
+				case PetType.DalmatianDog: _data = data.dalmatian; break;
+				case PetType.MopsDog: _data = data.mops; break;
 				default: _data = new PetFactoryData { saturationPortionNumber = data.saturationPortionNumber, eatingTime = data.eatingTime, speedMaking = data.speedMaking }; break;
 			}
 		}

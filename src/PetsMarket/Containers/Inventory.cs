@@ -161,7 +161,7 @@ namespace PetsMarket.Containers
 
 		public event Action AddedAndReachedSlot;
 
-		public event Action<int> Amount1Changed;
+		public event Action<int> AmountChanged;
 
 		public void Save()
 		{
@@ -431,7 +431,7 @@ namespace PetsMarket.Containers
 		private void OnChanged()
 		{
 			Updated?.Invoke();
-			Amount1Changed?.Invoke(Count);
+			AmountChanged?.Invoke(Count);
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace PetsMarket.Core
         {
             // Needs a GameObject named SupermarketController with a ResourceManager in the scene,
             // or Awake throws.
-            GameObject.Find("SupermarketController").GetComponent<ResourceManager>().CashRegister().View.Amount1Changed += (moneyAmount) =>
+            GameObject.Find("SupermarketController").GetComponent<ResourceManager>().CashRegister().View.AmountChanged += (moneyAmount) =>
             {
                 // Shows the amount followed by a dollar sign, for example 120 shows as "120$".
                 moneyAmountText.text = $"{moneyAmount.ToString()}$";

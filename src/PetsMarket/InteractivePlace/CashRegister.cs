@@ -30,9 +30,9 @@ namespace PetsMarket.InteractivePlace
         private Model.Resource.CommonConfigData _data;
         private bool _customerPresent;
         private bool _cashierPresent;
-        private Coroutine _makeSaleRoutineRoutine;
+        private Coroutine _makeSaleRoutine;
         private IResourceInteractable prevResInteractable;
-        private Coroutine cor;
+        private Coroutine _serviceCustomerRoutine;
         private bool ready;
 
         /// <summary>
@@ -79,9 +79,9 @@ namespace PetsMarket.InteractivePlace
 
                 // Restarts the sale loop only if it has stopped, so two sale routines never run at
                 // once.
-                if (_makeSaleRoutineRoutine == null)
+                if (_makeSaleRoutine == null)
                 {
-                    _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
+                    _makeSaleRoutine = StartCoroutine(MakeSaleRoutine());
                 }
 
                 prevResInteractable = _customerInteractiveArea.Peek();
@@ -94,7 +94,7 @@ namespace PetsMarket.InteractivePlace
                 // customer, not the last one.
                 ready = false;
 
-                cor = StartCoroutine(ServiceCustomer());
+                _serviceCustomerRoutine = StartCoroutine(ServiceCustomer());
             }
         }
 
@@ -105,7 +105,7 @@ namespace PetsMarket.InteractivePlace
 
         private void Start()
         {
-            _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
+            _makeSaleRoutine = StartCoroutine(MakeSaleRoutine());
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace PetsMarket.InteractivePlace
         private void Update()
         {
             IResourceInteractable customer = _customerInteractiveArea.Peek();
-            _customerPresent = cor != null && customer != null;
+            _customerPresent = _serviceCustomerRoutine != null && customer != null;
             _cashierPresent = _cashierInteractiveArea.Peek() != null;
             if (!_customerPresent || !_cashierPresent)
             {
@@ -172,7 +172,7 @@ namespace PetsMarket.InteractivePlace
             // game is paused or slowed.
             yield return new WaitForSecondsRealtime(3f);
 
-            cor = null;
+            _serviceCustomerRoutine = null;
 
             cashRegisterQueue.Move();
 
@@ -183,12 +183,12 @@ namespace PetsMarket.InteractivePlace
 
             yield return new WaitForSecondsRealtime(2f);
 
-            _makeSaleRoutineRoutine = null;
+            _makeSaleRoutine = null;
             // Loops only while customers are waiting; otherwise the next waiting customer to enter
             // starts it again.
             if (_customerInteractiveArea.Empty == false)
             {
-                _makeSaleRoutineRoutine = StartCoroutine(MakeSaleRoutine());
+                _makeSaleRoutine = StartCoroutine(MakeSaleRoutine());
             }
         }
 
@@ -222,20 +222,20 @@ namespace PetsMarket.InteractivePlace
         {
             yield return new WaitForSecondsRealtime(2f);
 
-            Resource instantie;
+            Resource moneyPack;
             
             for (int i = 0; i < packsAmount; i++)
             {
 
-                instantie = moneyPackSample.Instantiate(inventoryContainer.GetChild(0));
+                moneyPack = moneyPackSample.Instantiate(inventoryContainer.GetChild(0));
 
                 // Stacks packs 0.15 up per pack from 0.05, with a random spread of ±0.25 on X and
                 // Z.
-                instantie.Put(new Vector3(UnityEngine.Random.Range(-0.25f, 0.25f), i * 0.15f + 0.05f, UnityEngine.Random.Range(-0.25f, 0.25f)), Quaternion.identity);
+                moneyPack.Put(new Vector3(UnityEngine.Random.Range(-0.25f, 0.25f), i * 0.15f + 0.05f, UnityEngine.Random.Range(-0.25f, 0.25f)), Quaternion.identity);
 
-                instantie.PickupInteraction();
+                moneyPack.PickupInteraction();
 
-                instantie.DropInteraction();
+                moneyPack.DropInteraction();
 
                 moneyStorage.Deposite(1);
 
@@ -254,10 +254,10 @@ namespace PetsMarket.InteractivePlace
         /// </summary>
         protected void Stop()
         {
-            if (_makeSaleRoutineRoutine != null)
+            if (_makeSaleRoutine != null)
             {
-                StopCoroutine(_makeSaleRoutineRoutine);
-                _makeSaleRoutineRoutine = null;
+                StopCoroutine(_makeSaleRoutine);
+                _makeSaleRoutine = null;
             }
         }
     }

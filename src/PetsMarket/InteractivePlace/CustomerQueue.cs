@@ -64,17 +64,17 @@ namespace PetsMarket.InteractivePlace
         /// </summary>
         private void ReassignPoints()
         {
-            var points = customerLine.ToArray();
+            var customers = customerLine.ToArray();
 
-            for (int i = 0; i < points.Length; i++)
+            for (int i = 0; i < customers.Length; i++)
             {
                 customerLine.Dequeue();
                 
                 // Sets the place without notification so listeners do not react to each customer's
                 // step.
-                points[i].SetQueuePoint(this.points[i]);
+                customers[i].SetQueuePoint(this.points[i]);
 
-                customerLine.Enqueue(points[i]);
+                customerLine.Enqueue(customers[i]);
             }
             Updated?.Invoke();
         }

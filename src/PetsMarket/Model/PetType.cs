@@ -13,9 +13,9 @@ namespace PetsMarket.Model
         /// <summary>
         /// Breed keys: the kind times ten plus the subtype, so each breed of each kind has its own.
         /// </summary>
-        public const int PersianCat = 11, SiameseCat = 12, TigerCat = 13, WhiteChild = 14;
-        public const int YellowCat = 21, PuddelCat = 22, DalmatinCat = 23, MopsCat = 24;
-        public const int TurtleChild = 30, IguanaChild = 40;
+        public const int PersianCat = 11, SiameseCat = 12, TigerCat = 13, WhiteCat = 14;
+        public const int YellowDog = 21, PudelDog = 22, DalmatianDog = 23, MopsDog = 24;
+        public const int Turtle = 30, Iguana = 40;
 
         public int Breed => (int) type * 10 + (type == Type.Cat ? (int) catSubtype : type == Type.Dog ? (int) dogSubtype : 0);
 

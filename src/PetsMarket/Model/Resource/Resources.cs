@@ -31,18 +31,16 @@ namespace PetsMarket.Model.Resource
             // Unlisted pets give null.
             switch (type.pet.Breed)
             {
-                case PetType.IguanaChild: return iguanaChild;
-                case PetType.TurtleChild: return turtleChild;
+                case PetType.Iguana: return iguanaChild;
+                case PetType.Turtle: return turtleChild;
                 case PetType.PersianCat: return persianChild;
                 case PetType.SiameseCat: return siameseChild;
                 case PetType.TigerCat: return tigerChild;
-                case PetType.WhiteChild: return whiteChild;
-                // Entries with Cat in the name map to the dog slots here, so the mapping follows
-                // the slot order rather than the enum names.
-                case PetType.YellowCat: return yellowChild;
-                case PetType.PuddelCat: return pudelChild;
-                case PetType.DalmatinCat: return dalmatianChild;
-                case PetType.MopsCat: return mopsChild;
+                case PetType.WhiteCat: return whiteChild;
+                case PetType.YellowDog: return yellowChild;
+                case PetType.PudelDog: return pudelChild;
+                case PetType.DalmatianDog: return dalmatianChild;
+                case PetType.MopsDog: return mopsChild;
                 default: break;
             }
             return null;
