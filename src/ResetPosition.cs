@@ -10,14 +10,11 @@ public class ResetPosition : MonoBehaviour
 
 	private void Update()
 	{
+		// Only movement toward negative z counts, so moving forward along +z never triggers a
+		// reset.
+		if (this.startPosition.z - base.transform.position.z >= this.distanceToReset)
 		{
-			// Only movement toward negative z counts, so moving forward along +z never triggers a
-			// reset.
-			bool flag = this.startPosition.z - base.transform.position.z >= this.distanceToReset;
-			if (flag)
-			{
-				base.transform.position = this.startPosition;
-			}
+			base.transform.position = this.startPosition;
 		}
 	}
 

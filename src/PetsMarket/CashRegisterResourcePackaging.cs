@@ -44,10 +44,9 @@ namespace PetsMarket
 
         private void Update()
         {
-            bool flag = this._packed;
             // While packed, the box is pinned every frame 0.5 units along +z from the packing
             // place, so it follows packingPlace if that moves.
-            if (flag)
+            if (this._packed)
             {
                 this._activePetBoxCage.transform.position =
                     this.packingPlace.transform.position + new Vector3(0f, 0f, 0.5f);

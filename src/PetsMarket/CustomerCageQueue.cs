@@ -36,14 +36,12 @@ namespace PetsMarket
 
 		private void OnTriggerExit(Collider inputCollider)
 		{
-			bool flag = inputCollider.CompareTag("Character");
-			if (flag)
+			if (inputCollider.CompareTag("Character"))
 			{
                 CharacterAIPresenter characterAIPresenter = inputCollider.GetComponent<CharacterAIPresenter>();
 				// Only the customer at the head leaves the line on exit; anyone leaving releases
 				// the point they hold.
-				bool flag2 = this.customerLine.Count > 0 && this.customerLine.Peek() == characterAIPresenter;
-				if (flag2)
+				if (this.customerLine.Count > 0 && this.customerLine.Peek() == characterAIPresenter)
 				{
 					characterAIPresenter = this.customerLine.Dequeue();
 					characterAIPresenter.SetCashRegisterQueueState(CashRegisterQueueStates.IsMovingInQueue);

@@ -12,8 +12,7 @@ namespace PetsMarket
 
 		private void OnTriggerEnter(Collider inputCollider)
 		{
-			bool flag = inputCollider.CompareTag(responseTag);
-			if (flag)
+			if (inputCollider.CompareTag(responseTag))
 			{
 				target.SetActive(true);
 			}
@@ -21,8 +20,7 @@ namespace PetsMarket
 
 		private void OnTriggerExit(Collider inputCollider)
 		{
-			bool flag = inputCollider.CompareTag(responseTag);
-			if (flag)
+			if (inputCollider.CompareTag(responseTag))
 			{
 				// Any one tagged collider leaving hides the target, even if another tagged
 				// collider is still inside.

@@ -77,9 +77,7 @@ namespace PetsMarket.InteractivePlace
         {
             // Builds a new queue without the given item and keeps the order of the rest; an item
             // that is absent leaves the queue unchanged.
-            Queue<IResourceInteractable> newQueue = new Queue<IResourceInteractable>(_stayingQueue.Where(x => x != resInteractable));
-
-            _stayingQueue = newQueue;
+            _stayingQueue = new Queue<IResourceInteractable>(_stayingQueue.Where(x => x != resInteractable));
         }
 
         /// <summary>

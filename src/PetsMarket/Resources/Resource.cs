@@ -89,9 +89,7 @@ namespace PetsMarket.Resources
 
             // Requires a parent; the target is converted into parent space before assigning the
             // local position.
-            Vector3 pos = _transform.parent.InverseTransformPoint(contactSlot);
-
-            _transform.localPosition = pos;
+            _transform.localPosition = _transform.parent.InverseTransformPoint(contactSlot);
 
             gameObject.SetActive(true);
 

@@ -60,8 +60,7 @@ namespace Facebook.Unity.Example
 			tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 			// Apply uploads the read pixels so the GUI box can display them.
 			tex.Apply();
-			var screenshotTexture = tex;
-			this.profilePic = screenshotTexture;
+			this.profilePic = tex;
 		}
 	}
 }

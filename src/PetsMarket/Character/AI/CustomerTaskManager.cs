@@ -77,7 +77,7 @@ namespace PetsMarket.Character.AI
 		
 		private CustomerShoppingTask GetCashRegisterQueueTask(CharacterAIPresenter presenter)
 		{
-			IDestination destination;
+			Point destination;
 			Point point;
 			
 			if (presenter.inQueue == false)
@@ -95,15 +95,15 @@ namespace PetsMarket.Character.AI
 			else
 				destination = CustomerQueue.Instance.GetNextPointForNextInQueue(presenter.Position);
 			
-			return new CustomerShoppingTask((Point) destination, presenter.mainCashRegisterEnding) { 
+			return new CustomerShoppingTask(destination, presenter.mainCashRegisterEnding) { 
 				Name = "Queue", customTask = character => ((CharacterAIPresenter) character).inQueue = true
 			};
 		}
 
 		private CustomerShoppingTask GetLeaveMarketTask()
 		{
-			IDestination destination = InteractivePlacesManager.Instance.marketExitPoint;
-			return new CustomerShoppingTask((Point) destination, destination.FacePoint);
+			Point destination = InteractivePlacesManager.Instance.marketExitPoint;
+			return new CustomerShoppingTask(destination, destination.FacePoint);
 		}
 	}
 }

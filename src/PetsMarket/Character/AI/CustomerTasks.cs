@@ -41,8 +41,7 @@ namespace PetsMarket.Character.AI
 
         public void AddRange(CustomerShoppingTask[] range)
         {
-            var temp = new Queue<CustomerShoppingTask>(range);
-            _tasks = Concat(temp);
+            _tasks = Concat(new Queue<CustomerShoppingTask>(range));
         }
 
         public void SetDestination(Point destination)

@@ -20,10 +20,7 @@ namespace PetsMarket.Character.PluggableAI
 		    // pitch.
 		    var targetRotation = Quaternion.LookRotation(controller.FaceTarget.position - controller.Transform.position, Vector3.up);
 		    
-		    var target = new Vector3(targetRotation.eulerAngles.x, targetRotation.eulerAngles.y, targetRotation.eulerAngles.z);
-		    var current = new Vector3(controller.Transform.eulerAngles.x, controller.Transform.eulerAngles.y, controller.Transform.eulerAngles.z);
-
-		    controller.Transform.rotation = GetRotation(current, target, controller);
+		    controller.Transform.rotation = GetRotation(controller.Transform.eulerAngles, targetRotation.eulerAngles, controller);
 	    }
 
 	    private Quaternion GetRotation(

@@ -27,10 +27,7 @@ namespace PetsMarket.Character.PluggableAI
 		    // When the character stands exactly on the destination the look vector is zero.
 		    var targetRotation = Quaternion.LookRotation(destination - controller.Transform.position, Vector3.up);
 		    
-		    var target = new Vector3(targetRotation.eulerAngles.x, targetRotation.eulerAngles.y, targetRotation.eulerAngles.z);
-		    var current = new Vector3(controller.Transform.eulerAngles.x, controller.Transform.eulerAngles.y, controller.Transform.eulerAngles.z);
-
-		    controller.Transform.rotation = GetRotation(current, target, 0.5f);
+		    controller.Transform.rotation = GetRotation(controller.Transform.eulerAngles, targetRotation.eulerAngles, 0.5f);
 	    }
 
 	    private Quaternion GetRotation(Vector3 currentRotation, Vector3 targetRotation, float rotationSmooth)
