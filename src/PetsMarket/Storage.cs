@@ -28,9 +28,9 @@ namespace PetsMarket
 
             private static Inventory LoadInventory(string name)
             {
-                Transform container = GameObject.Find(name).transform;
-                if (!_inventories.TryGetValue(name, out var saved) || saved.Key != container)
+                if (!_inventories.TryGetValue(name, out var saved) || saved.Key == null)
                 {
+                    Transform container = GameObject.Find(name).transform;
                     CommonConfigData data = ConfigDataSO<CommonConfigData>.Instance.Data;
                     var inventory = new Inventory(container, data.SlotsNumber, data.TimeToGetOrGiveResource, null);
                     inventory.Load();
